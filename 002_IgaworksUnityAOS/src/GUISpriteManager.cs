@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state and does nothing yet.
+/// </summary>
+public	class	GUISpriteManager
+{
+	public	GUISpriteManager()
+	{
+	}
+}

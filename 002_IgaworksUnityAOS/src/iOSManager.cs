@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// IOS 매니저.
+/// </summary>
+public class iOSManager : MonoBehaviour
+{
+}
