@@ -75,7 +75,7 @@ public class GUIBottomIconBarDlg
 		mailCountTextStyle.fontSize				= 14;
 		mailCountTextStyle.normal.textColor		= Color.white;
 		
-		region			= new Rect(0, 635, Global.org_res_width, 85);
+		region			= new Rect(0, 635, Util.WIDTH, 85);
 	}
 	
 	public void Update()

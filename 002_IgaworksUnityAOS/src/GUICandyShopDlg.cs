@@ -76,7 +76,7 @@ public class GUICandyShopDlg : GUIMoveBaseDlg
         saleSignSprite = GUIResMgr.LoadSprite("img_sale", 3, 355);
 
 		backSprite 			= GUIResMgr.LoadSprite("bg_white-box");
-		backSprite.Size(Global.org_res_width, Global.org_res_height);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color 	= new UnityEngine.Color32(0, 0, 0, 200);
 		
 		closeBtnStyle = new GUIStyle();

@@ -49,7 +49,7 @@ public class GUIChangeFlagDlg : GUIMoveBaseDlg
 		okTextSprite 		= GUIResMgr.LoadSprite("text_ok", 140, 332);
 		
 		backSprite	 	= GUIResMgr.LoadSprite("bg_white-box");
-		backSprite.Size(Global.org_res_width, Global.org_res_height);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new UnityEngine.Color32(0, 0, 0, 200);
 		
 		okBtnStyle = new GUIStyle();

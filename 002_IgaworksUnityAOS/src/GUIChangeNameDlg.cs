@@ -158,7 +158,7 @@ public class GUIChangeNameDlg : GUIMoveBaseDlg
 	/// </summary>
 	void Enable( bool enableDlg )
 	{
-		this.SetMove( enableDlg ? Move.OPEN_BEGIN : Move.CLOSE_BEGIN );
+		this.SetMove( enableDlg ? Move.OPEN : Move.CLOSE );
 		this.region.y = this.initPos;
 
 		enable_ = enableDlg;

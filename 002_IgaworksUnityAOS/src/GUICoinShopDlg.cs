@@ -246,7 +246,7 @@ public class GUICoinShopDlg : GUIMoveBaseDlg
 	/// </summary>
 	void Enable( bool enableDlg )
 	{
-		this.SetMove( enableDlg ? Move.OPEN_BEGIN : Move.CLOSE_BEGIN );
+		this.SetMove( enableDlg ? Move.OPEN : Move.CLOSE );
 		this.region.y = this.initPos;
 
 		this.enable_ = enableDlg;

@@ -176,7 +176,7 @@ public class GUICouponDlg : GUIMoveBaseDlg
 	/// </summary>
 	void Enable( bool enableDlg )
 	{
-		this.SetMove( enableDlg ? Move.OPEN_BEGIN : Move.CLOSE_BEGIN );
+		this.SetMove( enableDlg ? Move.OPEN : Move.CLOSE );
 		this.region.y = this.initPos;
 
 		enable_ = enableDlg;

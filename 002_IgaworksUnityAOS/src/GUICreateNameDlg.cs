@@ -155,7 +155,7 @@ public class GUICreateNameDlg : GUIMoveBaseDlg
 	/// </summary>
 	void Enable( bool enableDlg )
 	{
-		this.SetMove( enableDlg ? Move.OPEN_BEGIN : Move.CLOSE_BEGIN );
+		this.SetMove( enableDlg ? Move.OPEN : Move.CLOSE );
 		this.region.y = this.initPos;
 
 		enable_ = enableDlg;

@@ -69,7 +69,7 @@ public class GUIMailDlg : GUIMoveBaseDlg
 		
 		// back
 		backSprite = GUIResMgr.LoadSprite("bg_white-box", 0, 0);
-		backSprite.Size(TableManager.gameScreenWidth, TableManager.gameScreenHeight);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0, 0, 0, 200);
 		
 		// btn

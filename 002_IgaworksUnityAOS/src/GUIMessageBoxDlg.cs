@@ -307,7 +307,7 @@ public class GUIMessageBoxDlg : GUIMoveBaseDlg
 		Enable(enableDlg, string.Empty, 0, null, null, null, PriceType.NONE);
 	}
 	
-	public void Enable(bool enableDlg, string msg, Action actOk)
+	public void Enable(bool enableDlg, string msg, Action actOk = null)
 	{
 		btnType = BtnType.OK;
 		

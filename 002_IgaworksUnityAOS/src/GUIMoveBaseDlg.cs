@@ -50,7 +50,7 @@ public class GUIMoveBaseDlg
 		get {return move_;}
 	}
 	
-	protected virtual Move ProcessMove(float value)
+	protected virtual Move ProcessMove(float value = 20)
 	{
 		if (move == Move.OPEN)
 		{
@@ -184,6 +184,10 @@ public class GUIMoveBaseDlg
 	/// </summary>
 	public void SetMove(Move moveState)
 	{
+		// On CLOSE_END a dialog turns itself off, and Enable(false) asks for CLOSE again: that
+		// close is already over, so the dialog stops instead of sliding out once more.
+		if (moveState == Move.CLOSE && move_ == Move.CLOSE_END)
+			moveState = Move.STOP;
 		move_ = moveState;
 		
 		moveTime = 0;

@@ -1275,7 +1275,7 @@ public static class GUIResMgr
 	
 	
 	// sprite 초기화
-	public static GUISprite LoadSprite(string spriteName, float x, float y)
+	public static GUISprite LoadSprite(string spriteName, float x = 0, float y = 0)
 	{
 		GUISprite sprite = null;
 		

@@ -15,6 +15,7 @@ public class Openning
         AGREEMENT,  // 이용약관.
         CONNECT,    // 연결 중.
         AD_CONNECT, // 광고 연결.
+        NONE,       // no state.
     }
 
     /// <summary>

@@ -12,6 +12,10 @@ public static class PROTO
     /// </summary>
     public const int RANKSVR_PROTOCOL_VERSION = 35;
     /// <summary>
+    /// Sent after the version in CS_GET_SVR_INFO_REQ; no other value is known, so it is 0.
+    /// </summary>
+    public const int PRNC_ID = 0;
+    /// <summary>
     /// From here each block is one exchange: the REQ id, the ACK id, then the result codes that may
     /// come back in that ACK.
     /// </summary>

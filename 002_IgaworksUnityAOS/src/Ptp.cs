@@ -25,7 +25,7 @@ public class Ptp
 	/** Internal use only */
 	private	bool			Connect()
 	{
-		// ackRequired_ is cleared only when GetMsg receives a message, and Cleanup leaves it set.
+		// ackRequired_ is cleared when GetMsg receives a message or gives up waiting for it.
 		if ( ackRequired_ )
 		{
 			return	false;
@@ -169,6 +169,7 @@ public class Ptp
 				if ( timeout_ <= elapsedTime_ )
 				{
 					Cleanup();
+					ackRequired_ = false;
 				}
 			}
 			else

@@ -137,7 +137,7 @@ static public class ResMgr
    /// </summary>
    static public Sprite LoadSprite(
   string spriteName,
-  float x, float y, float z, bool centered
+  float x, float y, float z, bool centered = false
   )
  {
   Sprite sprite = null;

@@ -277,3 +277,27 @@ public class TexNumber
 	}
 	
 }
+
+public static class TextAlign
+{
+	public const int LEFT = 0;
+	public const int CENTER = 1;
+	public const int RIGHT = 2;
+}
+
+public enum NUMBER_INDEX
+{
+	IDX_0 = 0,
+	IDX_1,
+	IDX_2,
+	IDX_3,
+	IDX_4,
+	IDX_5,
+	IDX_6,
+	IDX_7,
+	IDX_8,
+	IDX_9,
+	IDX_COMMA,
+	IDX_PLUS,
+	IDX_MINUS,
+}

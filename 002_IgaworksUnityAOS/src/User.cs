@@ -302,6 +302,16 @@ public class User
 	}
 
 	/// <summary>
+	/// Index of each entry in dailyCountDataArray, and the type it is sent with.
+	/// </summary>
+	public enum DailyCountType
+	{
+		VIDEO_ADS_FREE_COIN,
+		VIDEO_ADS_FREE_ROULETTE,
+		VIDEO_ADS_FREE_CANDY,
+	};
+
+	/// <summary>
 	/// Holds DailyCountData entries in the order they were added in the constructor.
 	/// </summary>
 	public ArrayList dailyCountDataArray = new ArrayList();
@@ -325,9 +335,9 @@ public class User
 		friendRanker_ = new Ranker();
 
 		// One entry per daily type, each capped at 10, all starting at count 0.
-		dailyCountDataArray.Add( new DailyCountData( (byte)Util.DailyType.YouMore, 10 ) );
-		dailyCountDataArray.Add( new DailyCountData( (byte)Util.DailyType.Booster, 10 ) );
-		dailyCountDataArray.Add( new DailyCountData( (byte)Util.DailyType.BigFrock, 10 ) );
+		dailyCountDataArray.Add( new DailyCountData( (byte)DailyCountType.VIDEO_ADS_FREE_COIN, 10 ) );
+		dailyCountDataArray.Add( new DailyCountData( (byte)DailyCountType.VIDEO_ADS_FREE_ROULETTE, 10 ) );
+		dailyCountDataArray.Add( new DailyCountData( (byte)DailyCountType.VIDEO_ADS_FREE_CANDY, 10 ) );
 	}
 
 	/// <summary>

@@ -1,0 +1,176 @@
+using UnityEngine;
+using System;
+using System.IO;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+
+/// <summary>
+/// Items 1 to 47: the boosters bought in the item tab (1, 10, 16, 22, 23, 24), the last fever (25)
+/// and the free avatar (37) are purchases; the rest are the upgrade tab's steps and the second
+/// avatar slot (36). Names and descriptions come from Xml/item (kr) or Xml/item-eng in id order;
+/// prices are set here.
+/// </summary>
+public class ItemInfo
+{
+    public enum PriceType
+    {
+        COIN,
+        CASH,   // candy
+    };
+
+    public class ItemSpec
+    {
+        public string name;
+        public string desc;
+        public int price;
+        public PriceType priceType;
+
+        public ItemSpec(string name, string desc, int price, PriceType priceType)
+        {
+            this.name = name;
+            this.desc = desc;
+            this.price = price;
+            this.priceType = priceType;
+        }
+    }
+
+    static ArrayList specList_ = new ArrayList();
+
+    public static bool Init()
+    {
+        return Init("unkown");
+    }
+
+    /// <summary>
+    /// Main runs this again whenever the server sends new sale percentages, so every run rebuilds
+    /// the specs from their base prices.
+    /// </summary>
+    public static bool Init(string countryCode)
+    {
+        specList_.Clear();
+
+        TextAsset text;
+
+        if (countryCode != "kr")
+        {
+            text = (TextAsset)Resources.Load("Xml/item-eng");
+        }
+        else
+        {
+            text = (TextAsset)Resources.Load("Xml/item");
+        }
+
+        if (text == null)
+            return (false);
+
+        XmlTextReader xmlTextReader;
+        ArrayList ali1 = new ArrayList();
+        ArrayList ali2 = new ArrayList();
+
+        xmlTextReader = new XmlTextReader(new StringReader(text.text));
+        xmlTextReader.XmlResolver = null;
+
+        while (xmlTextReader.Read())
+        {
+            switch (xmlTextReader.Name)
+            {
+                case "name":
+                    ali1.Add(xmlTextReader.ReadString());
+                    break;
+                case "description":
+                    ali2.Add(xmlTextReader.ReadString());
+                    break;
+            }
+        }
+
+        // P: sold at settingData.item_purchase_sale_percent, U: at item_upgrade_sale_percent.
+        specList_.Add(P(new ItemSpec((string)ali1[0], (string)ali2[0], 300, PriceType.COIN)));    // 1 Watch
+        specList_.Add(U(new ItemSpec((string)ali1[1], (string)ali2[1], 1000, PriceType.COIN)));    // 2 Gem Power Lv.2
+        specList_.Add(U(new ItemSpec((string)ali1[2], (string)ali2[2], 2000, PriceType.COIN)));    // 3 Gem Power Lv.3
+        specList_.Add(U(new ItemSpec((string)ali1[3], (string)ali2[3], 3000, PriceType.COIN)));    // 4 Gem Power Lv.4
+        specList_.Add(U(new ItemSpec((string)ali1[4], (string)ali2[4], 4000, PriceType.COIN)));    // 5 Gem Power Lv.5
+        specList_.Add(U(new ItemSpec((string)ali1[5], (string)ali2[5], 5000, PriceType.COIN)));    // 6 Gem Power Lv.6
+        specList_.Add(U(new ItemSpec((string)ali1[6], (string)ali2[6], 6000, PriceType.COIN)));    // 7 Gem Power Lv.7
+        specList_.Add(U(new ItemSpec((string)ali1[7], (string)ali2[7], 7000, PriceType.COIN)));    // 8 Gem Power Lv.8
+        specList_.Add(U(new ItemSpec((string)ali1[8], (string)ali2[8], 8000, PriceType.COIN)));    // 9 Gem Power Lv.9
+        specList_.Add(P(new ItemSpec((string)ali1[9], (string)ali2[9], 500, PriceType.COIN)));    // 10 Booster
+        specList_.Add(U(new ItemSpec((string)ali1[10], (string)ali2[10], 1000, PriceType.COIN)));    // 11 Bomb Lv.2
+        specList_.Add(U(new ItemSpec((string)ali1[11], (string)ali2[11], 2000, PriceType.COIN)));    // 12 Bomb Lv.3
+        specList_.Add(U(new ItemSpec((string)ali1[12], (string)ali2[12], 4000, PriceType.COIN)));    // 13 Bomb Lv.4
+        specList_.Add(U(new ItemSpec((string)ali1[13], (string)ali2[13], 8000, PriceType.COIN)));    // 14 Bomb Lv.5
+        specList_.Add(U(new ItemSpec((string)ali1[14], (string)ali2[14], 20, PriceType.CASH)));    // 15 Cham Gem
+        specList_.Add(P(new ItemSpec((string)ali1[15], (string)ali2[15], 800, PriceType.COIN)));    // 16 EXP x2
+        specList_.Add(U(new ItemSpec((string)ali1[16], (string)ali2[16], 1000, PriceType.COIN)));    // 17 Gem Luck Lv.2
+        specList_.Add(U(new ItemSpec((string)ali1[17], (string)ali2[17], 2000, PriceType.COIN)));    // 18 Gem Luck Lv.3
+        specList_.Add(U(new ItemSpec((string)ali1[18], (string)ali2[18], 3000, PriceType.COIN)));    // 19 Gem Luck Lv.4
+        specList_.Add(U(new ItemSpec((string)ali1[19], (string)ali2[19], 4000, PriceType.COIN)));    // 20 Gem Luck Lv.5
+        specList_.Add(U(new ItemSpec((string)ali1[20], (string)ali2[20], 5000, PriceType.COIN)));    // 21 Gem Luck Lv.6
+        specList_.Add(P(new ItemSpec((string)ali1[21], (string)ali2[21], 3, PriceType.CASH)));    // 22 Hyper Frog
+        specList_.Add(P(new ItemSpec((string)ali1[22], (string)ali2[22], 400, PriceType.COIN)));    // 23 Easy Start
+        specList_.Add(P(new ItemSpec((string)ali1[23], (string)ali2[23], 2, PriceType.CASH)));    // 24 6 Gems
+        specList_.Add(P(new ItemSpec((string)ali1[24], (string)ali2[24], 3, PriceType.CASH)));    // 25 Last Fever
+        specList_.Add(U(new ItemSpec((string)ali1[25], (string)ali2[25], 500, PriceType.COIN)));    // 26 Gem Link Lv.2
+        specList_.Add(U(new ItemSpec((string)ali1[26], (string)ali2[26], 1000, PriceType.COIN)));    // 27 Gem Link Lv.3
+        specList_.Add(U(new ItemSpec((string)ali1[27], (string)ali2[27], 1500, PriceType.COIN)));    // 28 Gem Link Lv.4
+        specList_.Add(U(new ItemSpec((string)ali1[28], (string)ali2[28], 2000, PriceType.COIN)));    // 29 Gem Link Lv.5
+        specList_.Add(U(new ItemSpec((string)ali1[29], (string)ali2[29], 2500, PriceType.COIN)));    // 30 Gem Link Lv.6
+        specList_.Add(U(new ItemSpec((string)ali1[30], (string)ali2[30], 3000, PriceType.COIN)));    // 31 Gem Link Lv.7
+        specList_.Add(U(new ItemSpec((string)ali1[31], (string)ali2[31], 3500, PriceType.COIN)));    // 32 Gem Link Lv.8
+        specList_.Add(U(new ItemSpec((string)ali1[32], (string)ali2[32], 4000, PriceType.COIN)));    // 33 Gem Link Lv.9
+        specList_.Add(U(new ItemSpec((string)ali1[33], (string)ali2[33], 4500, PriceType.COIN)));    // 34 Gem Link Lv.10
+        specList_.Add(U(new ItemSpec((string)ali1[34], (string)ali2[34], 5000, PriceType.COIN)));    // 35 Gem Link Lv.11
+        specList_.Add(U(new ItemSpec((string)ali1[35], (string)ali2[35], 30, PriceType.CASH)));    // 36 Second Avatar
+        specList_.Add(P(new ItemSpec((string)ali1[36], (string)ali2[36], 10, PriceType.CASH)));    // 37 Free Avatar
+        specList_.Add(U(new ItemSpec((string)ali1[37], (string)ali2[37], 500, PriceType.COIN)));    // 38 Time Bonus Lv.2
+        specList_.Add(U(new ItemSpec((string)ali1[38], (string)ali2[38], 1000, PriceType.COIN)));    // 39 Time Bonus Lv.3
+        specList_.Add(U(new ItemSpec((string)ali1[39], (string)ali2[39], 1500, PriceType.COIN)));    // 40 Time Bonus Lv.4
+        specList_.Add(U(new ItemSpec((string)ali1[40], (string)ali2[40], 2000, PriceType.COIN)));    // 41 Time Bonus Lv.5
+        specList_.Add(U(new ItemSpec((string)ali1[41], (string)ali2[41], 2500, PriceType.COIN)));    // 42 Time Bonus Lv.6
+        specList_.Add(U(new ItemSpec((string)ali1[42], (string)ali2[42], 3000, PriceType.COIN)));    // 43 Time Bonus Lv.7
+        specList_.Add(U(new ItemSpec((string)ali1[43], (string)ali2[43], 3500, PriceType.COIN)));    // 44 Time Bonus Lv.8
+        specList_.Add(U(new ItemSpec((string)ali1[44], (string)ali2[44], 4000, PriceType.COIN)));    // 45 Time Bonus Lv.9
+        specList_.Add(U(new ItemSpec((string)ali1[45], (string)ali2[45], 4500, PriceType.COIN)));    // 46 Time Bonus Lv.10
+        specList_.Add(U(new ItemSpec((string)ali1[46], (string)ali2[46], 5000, PriceType.COIN)));    // 47 Time Bonus Lv.11
+
+        return (true);
+    }
+
+    public static ItemSpec FindItemSpec(int id)
+    {
+        if (id <= 0)
+            return (null);
+        if (id > specList_.Count)
+            return (null);
+
+        return ((ItemSpec)specList_[id - 1]);
+    }
+
+    /// <summary>
+    /// The same rounding as AvatarFeature.Correction: 100 percent makes the item free, any other
+    /// positive percent leaves at least 1.
+    /// </summary>
+    private static ItemSpec Correction(ItemSpec spec, int salePercent)
+    {
+        if (salePercent == 100)
+        {
+            spec.price = 0;
+        }
+        else if (salePercent > 0)
+        {
+            spec.price = Mathf.Max(1, spec.price - (int)((float)spec.price * (float)salePercent / 100f + 0.5f));
+        }
+
+        return (spec);
+    }
+
+    static private ItemSpec P(ItemSpec spec)
+    {
+        return (Correction(spec, Main.I.settingData.item_purchase_sale_percent));
+    }
+
+    static private ItemSpec U(ItemSpec spec)
+    {
+        return (Correction(spec, Main.I.settingData.item_upgrade_sale_percent));
+    }
+}
