@@ -23,6 +23,8 @@ public class GameServer
 	public	ushort	itemUpgradeSalePercent;
 	public	byte	cashSaleOsType;
 	public	byte	cashSaleFlag;
+	/** The flags sent after the mail list: daily gift, total rank reward, week rank reward, roulette daily gift (no events here: all 0 unless a test sets them) */
+	public	byte[]	mailFlags = new byte[4];
 
 	class Winner
 	{
@@ -297,6 +299,15 @@ public class GameServer
 		byte	osType = req.GetUInt8();
 		who_ = deviceId;
 
+		if ( name.Length == 0 )
+		{
+			// The name dialog's auto button sends an empty name: the server makes up a free one.
+			for ( uint n = nextId_; name.Length == 0 || users.Exists( r => r.name == name ); n++ )
+			{
+				name = "Player" + n;
+			}
+		}
+
 		if ( users.Exists( r => r.name == name && r.deviceId != deviceId ) )
 		{
 			return	Result( PROTO.CS_NEW_USER_DATA_ACK, PROTO.CS_NEW_USER_DATA_ACK_DUPLICATION );
@@ -553,10 +564,10 @@ public class GameServer
 		}
 
 		ack.AddUInt8( (byte)( u.mail.Count > 0 ? 1 : 0 ) );	// new mail
-		ack.AddUInt8( 0 );		// daily gift
-		ack.AddUInt8( 0 );		// total rank reward
-		ack.AddUInt8( 0 );		// week rank reward
-		ack.AddUInt8( 0 );		// roulette daily gift
+		ack.AddUInt8( mailFlags[0] );		// daily gift
+		ack.AddUInt8( mailFlags[1] );		// total rank reward
+		ack.AddUInt8( mailFlags[2] );		// week rank reward
+		ack.AddUInt8( mailFlags[3] );		// roulette daily gift
 		return	ack;
 	}
 

@@ -27,6 +27,9 @@ namespace UnityEngine
 		/// The billing answer to a purchase. Null: unpaid ("-1!" + sku). Only a test sets another.
 		public static string purchaseAnswer = null;
 
+		/// The packages CheckInstalledPackage finds on the phone. None: only a test adds one.
+		public static readonly List<string> installedPackages = new List<string>();
+
 		/// Android 11 (API level 30).
 		public static int osVersion = 30;
 
@@ -121,8 +124,9 @@ namespace UnityEngine
 					return appVersion;
 
 				case "CheckInstalledPackage":
-					Log(call + " -> not installed");
-					return false;
+					bool installed = args.Length > 0 && installedPackages.Contains(Convert.ToString(args[0]));
+					Log(call + (installed ? " -> installed" : " -> not installed"));
+					return installed;
 
 				case "vibrate":
 				case "gotoWeb":

@@ -100,9 +100,13 @@ public sealed class GameRun : IDisposable
 			{
 				return frame;
 			}
-			else if (frame.Contains("btn_146-") && frame.Contains("text_ok"))
+			else if (Regex.IsMatch(frame, @"^Button .*btn_146-\w+\]$", RegexOptions.Multiline) && frame.Contains("text_ok]"))
 			{
 				Tap("btn_146-");
+			}
+			else if (Regex.IsMatch(frame, @"^Button .*btn_108-green\]$", RegexOptions.Multiline))
+			{
+				Tap("btn_108-green]");
 			}
 		}
 		Assert.Fail("the main menu did not take input\n" + Show());
