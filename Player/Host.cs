@@ -17,7 +17,7 @@ public class Host
 	public const int FRAMES_AFTER_COMMAND = 5;
 
 	/// Real time each frame sleeps, so that the server's replies arrive within a wait.
-	public static int frameSleepMs = 2;
+	public static int frameSleepMs = 5;
 
 	public bool quit { get; private set; }
 

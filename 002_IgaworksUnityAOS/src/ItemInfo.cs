@@ -50,26 +50,13 @@ public class ItemInfo
     {
         specList_.Clear();
 
-        TextAsset text;
+        XmlTextReader xmlTextReader = XmlTable.Open("item", countryCode);
 
-        if (countryCode != "kr")
-        {
-            text = (TextAsset)Resources.Load("Xml/item-eng");
-        }
-        else
-        {
-            text = (TextAsset)Resources.Load("Xml/item");
-        }
-
-        if (text == null)
+        if (xmlTextReader == null)
             return (false);
 
-        XmlTextReader xmlTextReader;
         ArrayList ali1 = new ArrayList();
         ArrayList ali2 = new ArrayList();
-
-        xmlTextReader = new XmlTextReader(new StringReader(text.text));
-        xmlTextReader.XmlResolver = null;
 
         while (xmlTextReader.Read())
         {

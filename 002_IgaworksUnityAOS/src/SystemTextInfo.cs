@@ -48,22 +48,10 @@ public class SystemTextInfo
     {
         specList_.Clear();
 
-        TextAsset text;
+        XmlTextReader xmlTextReader = XmlTable.Open("systemtext", countryCode);
 
-        if (countryCode != "kr")
-        {
-            text = (TextAsset)Resources.Load("Xml/systemtext-eng");
-        }
-        else
-        {
-            text = (TextAsset)Resources.Load("Xml/systemtext");
-        }
-
-        if (text == null)
+        if (xmlTextReader == null)
             return (false);
-
-        XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(text.text));
-        xmlTextReader.XmlResolver = null;
 
         // Each text is an <id> followed by its <description>.
         int id = 0;

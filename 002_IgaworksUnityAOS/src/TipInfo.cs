@@ -26,22 +26,10 @@ public class TipInfo
     {
         specList_.Clear();
 
-        TextAsset text;
+        XmlTextReader xmlTextReader = XmlTable.Open("tip", countryCode);
 
-        if (countryCode != "kr")
-        {
-            text = (TextAsset)Resources.Load("Xml/tip-eng");
-        }
-        else
-        {
-            text = (TextAsset)Resources.Load("Xml/tip");
-        }
-
-        if (text == null)
+        if (xmlTextReader == null)
             return (false);
-
-        XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(text.text));
-        xmlTextReader.XmlResolver = null;
 
         while (xmlTextReader.Read())
         {

@@ -32,22 +32,10 @@ public class TutorialInfo
     {
         specList_.Clear();
 
-        TextAsset text;
+        XmlTextReader xmlTextReader = XmlTable.Open("tutorial", countryCode);
 
-        if (countryCode != "kr")
-        {
-            text = (TextAsset)Resources.Load("Xml/tutorial-eng");
-        }
-        else
-        {
-            text = (TextAsset)Resources.Load("Xml/tutorial");
-        }
-
-        if (text == null)
+        if (xmlTextReader == null)
             return (false);
-
-        XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(text.text));
-        xmlTextReader.XmlResolver = null;
 
         while (xmlTextReader.Read())
         {

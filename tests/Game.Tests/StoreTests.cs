@@ -11,8 +11,7 @@ public class StoreTests
 	const string UPGRADE_TAB = "tap 117 111", ITEM_TAB = "tap 239 111", AVATAR_TAB = "tap 361 111", CLOSE = "tap 443 99";
 	const string WATCH = "tap 83 307", BOOSTER = "tap 187 307", EXP_X2 = "tap 291 307", HYPER_FROG = "tap 395 307";
 	const string BOMB = "tap 187 307", CHAM = "tap 395 307", BUY = "tap 383 198", BOX_OK = "tap 174 404", BOX_ONLY_OK = "tap 240 404";
-
-	const string SHOP_BUY = "tap 369 176", LIST_0 = "tap 75 293", LIST_1 = "tap 141 293", SLOT_0 = "tap 92 203", SLOT_1 = "tap 383 203";
+	const string SHOP_BUY = "tap 369 176", LIST_0 = "tap 75 293", SLOT_0 = "tap 92 203", SLOT_1 = "tap 383 203";
 
 	/// The avatars picked on the avatar tab.
 	static int[] Equipped()

@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.IO;
+using System.Xml;
+
+/// <summary>
+/// Opens a table's XML the way AvatarFeature.Init does: TextAsset Xml/&lt;name&gt; for "kr",
+/// Xml/&lt;name&gt;-eng for any other language.
+/// </summary>
+public static class XmlTable
+{
+    /// <summary>
+    /// Returns null when the table is missing.
+    /// </summary>
+    public static XmlTextReader Open(string name, string countryCode)
+    {
+        TextAsset text = (TextAsset)Resources.Load(countryCode != "kr" ? "Xml/" + name + "-eng" : "Xml/" + name);
+
+        if (text == null)
+            return (null);
+
+        XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(text.text));
+        xmlTextReader.XmlResolver = null;
+        return (xmlTextReader);
+    }
+}
