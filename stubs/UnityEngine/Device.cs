@@ -87,6 +87,15 @@ namespace UnityEngine
 		public static object Answer(string name, object[] args)
 		{
 			string call = name + "(" + Join(args) + ")";
+			// WebViewObject's calls: <prefix>WebViewSetting, ...Create, ...Close, ...GoBack, and
+			// ...CloseFromUnity, which the phone answers with Main's close callback, <prefix>WebViewClose.
+			if (name.Contains("WebView"))
+			{
+				Log(call);
+				if (name.EndsWith("FromUnity"))
+					Send("Main", name.Substring(0, name.Length - "FromUnity".Length), string.Empty);
+				return null;
+			}
 			switch (name)
 			{
 				case "GetOSVersion":
@@ -133,10 +142,6 @@ namespace UnityEngine
 				case "gotoYoutube":
 				case "KaKaoTalk_SendAppLink":
 				case "KakaoStory_SendPostingImage":
-				case "TallenixWebViewSetting":
-				case "TallenixWebViewCreate":
-				case "TallenixWebViewClose":
-				case "TallenixWebViewGoBack":
 				case "LoadURL":
 				case "Log":
 					Log(call);
@@ -153,10 +158,6 @@ namespace UnityEngine
 					Send("Main", "OnUnregistPush", string.Empty);
 					return null;
 
-				case "TallenixWebViewCloseFromUnity":
-					Log(call + ": web view closed");
-					Send("Main", "TallenixWebViewClose", string.Empty);
-					return null;
 			}
 
 			object result = null;

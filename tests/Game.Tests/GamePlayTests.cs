@@ -9,10 +9,16 @@ using Xunit;
 /// </summary>
 public class GamePlayTests
 {
-	/// From the main menu: ready, then the store's start; returns once the clock runs.
+	/// A new player's game: from the main menu through the store's start; returns once the clock runs.
 	internal static void StartGame(GameRun run)
 	{
 		run.ToMainMenu("Alice");
+		ToPlay(run);
+	}
+
+	/// From the main menu or the store: the store's start; returns once the clock runs.
+	internal static void ToPlay(GameRun run)
+	{
 		ToStore(run);
 		run.Tap("btn_ready]");
 		for (int i = 0; i < 40 && State() != "PLAY"; i++)
@@ -22,20 +28,17 @@ public class GamePlayTests
 		Assert.Equal("PLAY", State());
 	}
 
-	/// From the main menu to the store, closing the notices that come up over the menu.
+	/// From the main menu, once nothing is over it, to the store (or in the store already) until
+	/// it takes input.
 	internal static void ToStore(GameRun run)
 	{
+		if (Main.I.mainState != Main.MainState.STORE)
+		{
+			run.ToMenuReady();
+			run.Tap("btn_ready]");
+		}
 		for (int i = 0; i < 80 && !InStore(run.Show()); i++)
 		{
-			string frame = run.Show();
-			if (Regex.IsMatch(frame, @"^Button .*btn_108-green\]$", RegexOptions.Multiline))
-			{
-				run.Tap("btn_108-green]");
-			}
-			else if (Regex.IsMatch(frame, @"^Button .*btn_ready\]$", RegexOptions.Multiline) && !frame.Contains("text_start"))
-			{
-				run.Tap("btn_ready]");
-			}
 			run.Do("wait 0.25");
 		}
 		Assert.True(InStore(run.Show()), run.Show());
@@ -63,18 +66,18 @@ public class GamePlayTests
 	}
 
 	/// A cell's centre on the screen, as the host's coordinates.
-	static string At(Cell c)
+	internal static string At(Cell c)
 	{
 		return (6 + 78 * c.cellX_ + 39) + " " + (149 + 78 * c.cellY_ + 39);
 	}
 
-	static bool Plain(Cell c)
+	internal static bool Plain(Cell c)
 	{
 		return c.IsBasicGem() && c.GetMultVal() == 1 && !c.IsCoin() && !c.IsSausage();
 	}
 
 	/// A chain of `length` plain gems of one colour, each a neighbour of the one before.
-	static List<Cell> FindChain(List<Cell> chain, int length)
+	internal static List<Cell> FindChain(List<Cell> chain, int length)
 	{
 		Cell[,] board = Board();
 		if (chain.Count == length)
@@ -96,7 +99,7 @@ public class GamePlayTests
 		return null;
 	}
 
-	static void Drag(GameRun run, params Cell[] cells)
+	internal static void Drag(GameRun run, params Cell[] cells)
 	{
 		run.Do("drag " + string.Join(" ", System.Array.ConvertAll(cells, At)));
 	}

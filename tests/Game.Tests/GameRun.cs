@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -85,32 +86,51 @@ public sealed class GameRun : IDisposable
 		return ToMenuReady();
 	}
 
-	/// Waits for the main menu's ready button to take input, closing what opens over it.
+	/// Waits until the main menu's ready button has taken input for a second with nothing over it,
+	/// closing the announcement and the notices that open over it (one may open after the button is
+	/// first enabled); returns that frame.
 	public string ToMenuReady()
 	{
-		for (int i = 0; i < 120; i++)
+		for (int i = 0, quiet = 0; i < 160; i++)
 		{
 			Do("wait 0.25");
 			string frame = Show();
+			quiet++;
 			if (frame.Contains("img_notice_top02") && frame.Contains("btn_close]\n"))
 			{
 				Tap("btn_close]");
-			}
-			else if (Regex.IsMatch(frame, @"^Button .*btn_ready\]$", RegexOptions.Multiline))
-			{
-				return frame;
+				quiet = 0;
 			}
 			else if (Regex.IsMatch(frame, @"^Button .*btn_146-\w+\]$", RegexOptions.Multiline) && frame.Contains("text_ok]"))
 			{
 				Tap("btn_146-");
+				quiet = 0;
 			}
 			else if (Regex.IsMatch(frame, @"^Button .*btn_108-green\]$", RegexOptions.Multiline))
 			{
 				Tap("btn_108-green]");
+				quiet = 0;
+			}
+			else if (!Regex.IsMatch(frame, @"^Button .*btn_ready\]$", RegexOptions.Multiline))
+			{
+				quiet = 0;
+			}
+			else if (quiet == 4)
+			{
+				return frame;
 			}
 		}
 		Assert.Fail("the main menu did not take input\n" + Show());
 		return null;
+	}
+
+	/// How many of `request` the server has received.
+	public int Received(string request)
+	{
+		lock (server.received)
+		{
+			return server.received.Count(r => r == request);
+		}
 	}
 
 	public void Dispose()

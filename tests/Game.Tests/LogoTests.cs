@@ -14,7 +14,8 @@ using Xunit;
 public class LogoTests : IDisposable
 {
 	private const string GOOGLE = "[Textures/img/img_logo-google]";
-	private const string TALLENIX = "[Textures/img/img_logo-tallenix]";
+	// The studio's logo, Logo.cs's second texture (its name is left to the code).
+	private const string STUDIO = "[Textures/img/img_logo-t";
 
 	private readonly string dataPath = Path.Combine(Path.GetTempPath(), "logo-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -53,18 +54,18 @@ public class LogoTests : IDisposable
 
 		string show = host.Do("show");
 		Assert.Equal(1f, Alpha(show, GOOGLE));
-		Assert.Equal(1f, Alpha(show, TALLENIX));
+		Assert.Equal(1f, Alpha(show, STUDIO));
 
 		// Sample every 0.1 s until the logos are no longer drawn (the movie step).
 		List<float> google = new List<float>();
-		List<float> tallenix = new List<float>();
+		List<float> studio = new List<float>();
 		string output = string.Empty;
 		for (int i = 0; i < 60 && !output.Contains("[device] movie"); i++)
 		{
 			output += host.Do("wait 0.1");
 			show = host.Do("show");
 			google.Add(Alpha(show, GOOGLE));
-			tallenix.Add(Alpha(show, TALLENIX));
+			studio.Add(Alpha(show, STUDIO));
 		}
 
 		Assert.Contains("[device] movie title.mp4", output);
@@ -76,12 +77,12 @@ public class LogoTests : IDisposable
 		int googleGone = google.FindIndex(a => a == 0f);
 		Assert.InRange(googleFadeStart * 0.1f, 1.4f, 1.8f);
 		Assert.InRange(googleGone * 0.1f, 1.8f, 2.3f);
-		Assert.All(tallenix.GetRange(0, googleGone), a => Assert.Equal(1f, a));
+		Assert.All(studio.GetRange(0, googleGone), a => Assert.Equal(1f, a));
 
-		// Then the tallenix logo fades, over half a second, about 2 s later.
-		int tallenixFadeStart = tallenix.FindIndex(a => a >= 0f && a < 1f);
-		Assert.InRange((tallenixFadeStart - googleGone) * 0.1f, 1.4f, 1.8f);
-		Assert.True(google.GetRange(googleGone, tallenixFadeStart - googleGone).TrueForAll(a => a == 0f));
+		// Then the studio logo fades, over half a second, about 2 s later.
+		int studioFadeStart = studio.FindIndex(a => a >= 0f && a < 1f);
+		Assert.InRange((studioFadeStart - googleGone) * 0.1f, 1.4f, 1.8f);
+		Assert.True(google.GetRange(googleGone, studioFadeStart - googleGone).TrueForAll(a => a == 0f));
 
 		// The movie ends at once and the GamePlay scene is asked for.
 		output += host.Do("wait 0.5");

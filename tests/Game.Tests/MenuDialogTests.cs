@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -22,35 +21,6 @@ public class MenuDialogTests
 		}
 	}
 
-	/// The main menu with nothing over it: the announcement closed, and the notices tapped away
-	/// until the ready button has taken input for a second.
-	private static void Quiet(GameRun run)
-	{
-		for (int i = 0, quiet = 0; quiet < 4; i++)
-		{
-			Assert.True(i < 160, "the main menu did not take input\n" + run.Show());
-			run.Do("wait 0.25");
-			string frame = run.Show();
-			quiet = Regex.IsMatch(frame, @"^Button .*btn_ready\]$", RegexOptions.Multiline) ? quiet + 1 : 0;
-			if (frame.Contains("img_notice_top02") && frame.Contains("btn_close]\n"))
-			{
-				run.Tap("btn_close]");
-			}
-			else if (frame.Contains("btn_108-green]\n"))
-			{
-				run.Tap("btn_108-green]");
-			}
-		}
-	}
-
-	private static int Count(GameRun run, string request)
-	{
-		lock (run.server.received)
-		{
-			return run.server.received.Count(r => r == request);
-		}
-	}
-
 	[Fact]
 	public void RankTabSwitchesListsLoadsTop100AndShowsAPlayer()
 	{
@@ -67,7 +37,7 @@ public class MenuDialogTests
 				run.server.users.Add(rival);
 			}
 			Named(run);
-			Quiet(run);
+			run.ToMenuReady();
 
 			run.Tap("tap_world_off");
 			string frame = run.Until("tap_world_on");
@@ -91,14 +61,14 @@ public class MenuDialogTests
 			}
 			run.Tap("btn_380-top100");
 			run.Until("\"Rival1\"");
-			Assert.Equal(1, Count(run, "CS_GET_MORE_TOTAL_RANK_REQ"));
+			Assert.Equal(1, run.Received("CS_GET_MORE_TOTAL_RANK_REQ"));
 			Assert.Equal(31, Main.I.worldRankerList.Count);
 			Assert.DoesNotContain("btn_380-top100", run.Show());
 
 			// The last view button shown is the lowest rival's: their info comes from the server.
 			run.Tap("btn_view");
 			run.Until("\"70,001\"");
-			Assert.Equal(1, Count(run, "CS_GET_USER_INFO_REQ"));
+			Assert.Equal(1, run.Received("CS_GET_USER_INFO_REQ"));
 		}
 	}
 
@@ -108,7 +78,7 @@ public class MenuDialogTests
 		using (GameRun run = new GameRun())
 		{
 			Named(run);
-			Quiet(run);
+			run.ToMenuReady();
 			UserRecord alice = run.server.users.Find(u => u.name == "Alice");
 			run.Tap("btn_icon_profile");
 			run.Until("btn_refresh]\n");
@@ -119,7 +89,7 @@ public class MenuDialogTests
 			run.Tap("btn_174-green");
 			run.Do("wait 1");
 			Assert.DoesNotContain("TextField", run.Show());
-			Assert.Equal(0, Count(run, "CS_CHANGE_USER_NAME_REQ"));
+			Assert.Equal(0, run.Received("CS_CHANGE_USER_NAME_REQ"));
 
 			run.Do("tap 300 182");
 			run.Until("btn_174-green]\n");
@@ -137,7 +107,7 @@ public class MenuDialogTests
 			run.Do("tap 262 272");
 			run.Tap("btn_174-green");
 			run.Do("wait 1");
-			Assert.Equal(1, Count(run, "CS_CHANGE_NATIONAL_FLAG_REQ"));
+			Assert.Equal(1, run.Received("CS_CHANGE_NATIONAL_FLAG_REQ"));
 			Assert.NotEqual(oldFlag, alice.flag);
 			Assert.Equal(alice.flag, Util.GetFlagIndex(Main.I.user.countryCode_));
 			Assert.DoesNotContain("icon_flag_on", run.Show());
@@ -150,7 +120,7 @@ public class MenuDialogTests
 		using (GameRun run = new GameRun())
 		{
 			Named(run);
-			Quiet(run);
+			run.ToMenuReady();
 			UserRecord alice = run.server.users.Find(u => u.name == "Alice");
 			run.Tap("btn_icon_message");
 			run.Until("btn_174-green]\n");
@@ -168,7 +138,7 @@ public class MenuDialogTests
 			run.Until("\"No mail.\"");
 			Assert.Equal(10u, Main.I.user.GetCash());
 			Assert.Empty(alice.mail);
-			Assert.Equal(2, Count(run, "CS_ACCEPT_MAIL_REQ"));
+			Assert.Equal(2, run.Received("CS_ACCEPT_MAIL_REQ"));
 		}
 	}
 
@@ -178,7 +148,7 @@ public class MenuDialogTests
 		using (GameRun run = new GameRun())
 		{
 			Named(run);
-			Quiet(run);
+			run.ToMenuReady();
 			run.Tap("btn_icon_friend");
 			run.Until("btn_facebook]\n");
 
@@ -186,7 +156,7 @@ public class MenuDialogTests
 			run.Tap("btn_facebook]");
 			run.Do("wait 1");
 			Assert.True(FacebookManager.I.isLogin);
-			Assert.Equal(1, Count(run, "CS_SET_FACEBOOK_REQ"));
+			Assert.Equal(1, run.Received("CS_SET_FACEBOOK_REQ"));
 			Assert.DoesNotContain("Facebook_InvitationFriend", run.log);
 			run.Tap("btn_facebook]");
 			Assert.Contains("Facebook_InvitationFriend(\"Come and play with me!\")", run.log);
@@ -202,7 +172,7 @@ public class MenuDialogTests
 		using (GameRun run = new GameRun())
 		{
 			Named(run);
-			Quiet(run);
+			run.ToMenuReady();
 			run.Tap("btn_icon_achievement");
 			run.Until("btn_146-google]\n");
 			run.Tap("btn_146-google]");
@@ -243,7 +213,7 @@ public class MenuDialogTests
 			// Ticked, not again today.
 			int opened = Regex.Matches(run.log, "WebViewCreate").Count;
 			run.Restart();
-			Quiet(run);
+			run.ToMenuReady();
 			Assert.Equal(opened, Regex.Matches(run.log, "WebViewCreate").Count);
 			Assert.Equal(DateTime.Today.Day, Main.I.flagData.announcementDay);
 		}

@@ -31,7 +31,6 @@ public class OpeningTests
 	/// Closes the announcement and the new-mail notice, then returns the main menu at rest.
 	private static string Settle(GameRun run)
 	{
-		bool noticed = false;
 		for (int i = 0; i < 120; i++)
 		{
 			run.Do("wait 0.25");
@@ -43,14 +42,10 @@ public class OpeningTests
 			else if (frame.Contains("\"" + SystemTextInfo.FindSysTextSpec(166).description + "\"") && frame.Contains("btn_108-green]\n"))
 			{
 				run.Tap("btn_108-green");
-				noticed = true;
-			}
-			else if (noticed && Main.I.GetDlgCount() == 0 && frame.Contains("[Textures/btn/btn_ready]\n"))
-			{
-				return frame;
+				return run.ToMenuReady();
 			}
 		}
-		Assert.Fail("no new-mail notice, or the main menu did not come to rest\n" + run.Show());
+		Assert.Fail("no new-mail notice\n" + run.Show());
 		return null;
 	}
 

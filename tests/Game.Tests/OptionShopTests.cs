@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,32 +18,11 @@ public class OptionShopTests
 	// The message box's YES when it offers YES and NO.
 	private const string YES = "tap 174 404";
 
-	/// Settles the main menu: closes the notices that open over it after its ready button.
-	private static void Settle(GameRun run)
-	{
-		for (int i = 0, calm = 0; i < 60 && calm < 4; i++)
-		{
-			run.Do("wait 0.5");
-			string frame = run.Show();
-			calm = frame.Contains("btn_icon_settings]\n") ? calm + 1 : 0;
-			if (frame.Contains("bg_notice]"))
-			{
-				run.Tap("btn_108-green");
-			}
-		}
-	}
-
 	private static string OpenOptions(GameRun run)
 	{
-		Settle(run);
 		run.Tap("btn_icon_settings");
 		run.Do("wait 1");
 		return run.Until("icon_flag_language");
-	}
-
-	private static int Count(GameRun run, string request)
-	{
-		return run.server.received.Count(r => r == request);
 	}
 
 	// ---- options ----
@@ -52,14 +34,14 @@ public class OptionShopTests
 		{
 			run.ToMainMenu();
 			OpenOptions(run);
-			int sent = Count(run, "CS_SET_PUSH_REG_ID_REQ");
+			int sent = run.Received("CS_SET_PUSH_REG_ID_REQ");
 			foreach (string toggle in new[] { MUSIC, SOUND, VIBRATION, PUSH, OPENING })
 			{
 				run.Do(toggle);
 			}
 			run.Tap("btn_close]");
 			run.Do("wait 3");
-			Assert.Equal(sent + 1, Count(run, "CS_SET_PUSH_REG_ID_REQ"));
+			Assert.Equal(sent + 1, run.Received("CS_SET_PUSH_REG_ID_REQ"));
 
 			run.log = string.Empty;
 			run.Restart();
@@ -90,7 +72,7 @@ public class OptionShopTests
 		{
 			run.ToMainMenu();
 			Assert.Contains("\"Music\"", OpenOptions(run));
-			int sent = Count(run, "CS_SET_LANG_REQ"), pushSent = Count(run, "CS_SET_PUSH_REG_ID_REQ");
+			int sent = run.Received("CS_SET_LANG_REQ"), pushSent = run.Received("CS_SET_PUSH_REG_ID_REQ");
 			run.Do(KOREAN);
 			run.Do("wait 0.5");
 			string frame = run.Show();
@@ -98,8 +80,8 @@ public class OptionShopTests
 			Assert.Contains("tittle_main(kr)", frame);
 			run.Tap("btn_close]");
 			run.Do("wait 3");
-			Assert.Equal(sent + 1, Count(run, "CS_SET_LANG_REQ"));
-			Assert.Equal(pushSent, Count(run, "CS_SET_PUSH_REG_ID_REQ"));
+			Assert.Equal(sent + 1, run.Received("CS_SET_LANG_REQ"));
+			Assert.Equal(pushSent, run.Received("CS_SET_PUSH_REG_ID_REQ"));
 		}
 	}
 
@@ -118,14 +100,14 @@ public class OptionShopTests
 			run.Do("wait 0.5");
 			run.Tap("btn_108-green");
 			run.Do("wait 1");
-			Assert.Equal(0, Count(run, "CS_WITHDRAWAL_REQ"));
+			Assert.Equal(0, run.Received("CS_WITHDRAWAL_REQ"));
 
 			run.Tap("btn_reset");
 			run.Until("\"NO\"");
 			run.Do("wait 0.5");
 			run.Do(YES);
 			run.Do("wait 2");
-			Assert.Equal(1, Count(run, "CS_WITHDRAWAL_REQ"));
+			Assert.Equal(1, run.Received("CS_WITHDRAWAL_REQ"));
 			Assert.Contains("the game quit", run.log);
 			Assert.Empty(run.server.users);
 			Assert.False(PlayerPrefs.HasKey("option-language-code"));
@@ -195,10 +177,10 @@ public class OptionShopTests
 			run.Tap("btn_146-blue");
 			run.Until("img_notice_top02");
 			run.Do("wait 1");
-			Assert.Contains("TallenixWebViewSetting(\"http://blog.example/studio/50190652175\"", run.log);
+			Assert.Contains("WebViewSetting(\"http://blog.example/studio/50190652175\"", run.log);
 			run.Tap("btn_close]");
 			run.Do("wait 1");
-			Assert.Contains("TallenixWebViewClose", run.log);
+			Assert.Contains("WebViewClose()", run.log);
 
 			run.Do(YOUTUBE);
 			run.Do(WEBSITE);
@@ -219,7 +201,6 @@ public class OptionShopTests
 			run.server.users[0].cash = 100;
 			run.Restart();
 			run.ToMenuReady();
-			Settle(run);
 			run.Tap("btn_plus");
 			run.Until("btn_108-yellow1");
 			run.Do("wait 1");
@@ -228,7 +209,7 @@ public class OptionShopTests
 			run.Do("wait 0.5");
 			run.Tap("btn_108-green");
 			run.Do("wait 1");
-			Assert.Equal(1, Count(run, "CS_PURCHASE_COIN_REQ"));
+			Assert.Equal(1, run.Received("CS_PURCHASE_COIN_REQ"));
 			Assert.Equal(90u, Main.I.user.GetCash());
 			Assert.Equal(400u, Main.I.user.GetCoin());
 			Assert.Equal(90u, run.server.users[0].cash);
@@ -242,7 +223,6 @@ public class OptionShopTests
 		using (GameRun run = new GameRun())
 		{
 			run.ToMainMenu();
-			Settle(run);
 			run.Tap("btn_plus");
 			run.Until("btn_108-yellow1");
 			run.Do("wait 1");
@@ -251,8 +231,8 @@ public class OptionShopTests
 			run.Do("wait 0.5");
 			run.Tap("btn_108-green");
 			string frame = run.Until("btn_108-yellow3");
-			Assert.Equal(1, Count(run, "CS_PURCHASE_CASH_OPEN_REQ"));
-			Assert.Equal(0, Count(run, "CS_PURCHASE_COIN_REQ"));
+			Assert.Equal(1, run.Received("CS_PURCHASE_CASH_OPEN_REQ"));
+			Assert.Equal(0, run.Received("CS_PURCHASE_COIN_REQ"));
 			Assert.Contains("\"￦ 2,200\"", frame);
 			Assert.Contains("\"￦ 55,000\"", frame);
 		}
@@ -264,7 +244,6 @@ public class OptionShopTests
 		using (GameRun run = new GameRun())
 		{
 			run.ToMainMenu();
-			Settle(run);
 			run.Do("tap 128 39");
 			run.Until("btn_108-yellow3");
 			run.Do("wait 1");
@@ -274,9 +253,9 @@ public class OptionShopTests
 			run.Tap("btn_108-green");
 			run.Until("Purchase failed.");
 			Assert.Contains("purchaseCandy(\"jalrarex_cash_id_2200\") -> -1!", run.log);
-			Assert.Equal(1, Count(run, "CS_PURCHASE_CASH_READY_REQ"));
-			Assert.Equal(2, Count(run, "CS_SET_LOG_REQ"));
-			Assert.Equal(0, Count(run, "CS_PURCHASE_CASH_REQ"));
+			Assert.Equal(1, run.Received("CS_PURCHASE_CASH_READY_REQ"));
+			Assert.Equal(2, run.Received("CS_SET_LOG_REQ"));
+			Assert.Equal(0, run.Received("CS_PURCHASE_CASH_REQ"));
 			Assert.Equal(0u, Main.I.user.GetCash());
 
 			// A "paid" answer whose signature has the wrong length is refused and logged too.
@@ -288,8 +267,8 @@ public class OptionShopTests
 			run.Do("wait 0.5");
 			run.Tap("btn_108-green");
 			run.Until("Purchase failed.");
-			Assert.Equal(4, Count(run, "CS_SET_LOG_REQ"));
-			Assert.Equal(0, Count(run, "CS_PURCHASE_CASH_REQ"));
+			Assert.Equal(4, run.Received("CS_SET_LOG_REQ"));
+			Assert.Equal(0, run.Received("CS_PURCHASE_CASH_REQ"));
 			Assert.Equal(0u, Main.I.user.GetCash());
 			Assert.Equal(0, Main.I.settingData.ad_free_flag);
 		}
@@ -301,7 +280,6 @@ public class OptionShopTests
 		using (GameRun run = new GameRun())
 		{
 			run.ToMainMenu();
-			Settle(run);
 			run.Do("tap 128 39");
 			run.Until("btn_146-yellow");
 			run.Do("wait 1");
@@ -313,8 +291,8 @@ public class OptionShopTests
 			run.Do("wait 0.5");
 			run.Tap("btn_108-green");
 			run.Do("wait 1");
-			Assert.Equal(1, Count(run, "CS_EARN_CASH_REQ"));
-			Assert.Equal(1, Count(run, "CS_UPDATE_DAILY_COUNT_REQ"));
+			Assert.Equal(1, run.Received("CS_EARN_CASH_REQ"));
+			Assert.Equal(1, run.Received("CS_UPDATE_DAILY_COUNT_REQ"));
 			Assert.Equal(1u, run.server.users[0].cash);
 			Assert.Equal(1u, Main.I.user.GetCash());
 			run.Tap("btn_146-yellow");
@@ -333,19 +311,23 @@ public class OptionShopTests
 			run.server.users[0].checkStr = "1";
 			run.Restart();
 			run.ToMenuReady();
-			Settle(run);
+			// The package the game looks for, as the device stand-in was asked for it.
+			TextWriter console = Console.Out;
+			StringWriter asked = new StringWriter();
+			Console.SetOut(asked);
 			Frames.SendFocus(true);
+			Console.SetOut(console);
 			run.Do("wait 1");
 			Assert.DoesNotContain("Kakao version", run.Show());
 
-			Device.installedPackages.Add("com.tallenix.larvalinkforkakao");
+			Device.installedPackages.Add(Regex.Match(asked.ToString(), "CheckInstalledPackage\\(\"([^\"]+)\"\\)").Groups[1].Value);
 			Frames.SendFocus(true);
 			run.Until("Kakao version");
 			run.Do("wait 0.5");
 			run.Tap("btn_108-green");
 			run.Do("wait 1");
-			Assert.Equal(1, Count(run, "CS_EARN_CASH_REQ"));
-			Assert.Equal(1, Count(run, "CS_SET_CHECK_STR_REQ"));
+			Assert.Equal(1, run.Received("CS_EARN_CASH_REQ"));
+			Assert.Equal(1, run.Received("CS_SET_CHECK_STR_REQ"));
 			Assert.Equal(100u, run.server.users[0].cash);
 			Assert.Equal("2", run.server.users[0].checkStr);
 

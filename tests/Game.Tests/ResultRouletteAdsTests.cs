@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -31,54 +32,6 @@ public class ResultRouletteAdsTests
 		run.Do("tap " + (int.Parse(m.Groups[1].Value) + int.Parse(m.Groups[3].Value) / 2) + " " + (int.Parse(m.Groups[2].Value) + int.Parse(m.Groups[4].Value) / 2));
 	}
 
-	/// Closes the announcement or a notice that is up over the main menu; false when none is.
-	static bool CloseNotice(GameRun run)
-	{
-		string frame = run.Show();
-		if (frame.Contains("img_notice_top02") && Regex.IsMatch(frame, @"^Button .*btn_close\]$", RegexOptions.Multiline))
-		{
-			run.Tap("btn_close]");
-			return true;
-		}
-		if (Regex.IsMatch(frame, @"^Button .*btn_108-green\]$", RegexOptions.Multiline))
-		{
-			run.Tap("btn_108-green]");
-			return true;
-		}
-		return false;
-	}
-
-	/// A new player's main menu once the notices that open over it are closed.
-	static void ToMenu(GameRun run)
-	{
-		run.ToMainMenu("Alice");
-		for (int i = 0, quiet = 0; i < 120 && quiet < 8; i++)
-		{
-			run.Do("wait 0.25");
-			quiet = CloseNotice(run) ? 0 : quiet + 1;
-		}
-	}
-
-	/// From the main menu through the ready button and the store's start; returns once the clock
-	/// runs.
-	static void StartGame(GameRun run)
-	{
-		for (int i = 0; i < 120 && Main.I.mainState != Main.MainState.STORE; i++)
-		{
-			if (!CloseNotice(run) && Regex.IsMatch(run.Show(), @"^Button .*btn_ready\]$", RegexOptions.Multiline))
-			{
-				run.Tap("btn_ready]");
-			}
-			run.Do("wait 0.25");
-		}
-		TapWhenReady(run, "btn_ready]");
-		for (int i = 0; i < 40 && GamePlayTests.State() != "PLAY"; i++)
-		{
-			run.Do("wait 0.25");
-		}
-		Assert.Equal("PLAY", GamePlayTests.State());
-	}
-
 	/// A game from the main menu (a new player's, unless `menu` is already up), played to the
 	/// result screen: the clock runs out and the last-fever offer is closed. `during` runs while
 	/// the game is on.
@@ -88,7 +41,7 @@ public class ResultRouletteAdsTests
 		{
 			run.ToMainMenu("Alice");
 		}
-		StartGame(run);
+		GamePlayTests.ToPlay(run);
 		during?.Invoke();
 		for (int i = 0; i < 300 && Main.I.mainState != Main.MainState.RESULT; i++)
 		{
@@ -99,34 +52,6 @@ public class ResultRouletteAdsTests
 			}
 		}
 		Assert.Equal(Main.MainState.RESULT, Main.I.mainState);
-	}
-
-	/// Links three plain gems of one colour, each a neighbour of the one before.
-	static void LinkThree(GameRun run)
-	{
-		Cell[,] board = GamePlayTests.Board();
-		foreach (Cell a in board)
-		foreach (Cell b in board)
-		foreach (Cell c in board)
-		{
-			if (a != b && b != c && a != c && a.IsNeighborCell(b) && b.IsNeighborCell(c) && Plain(a) && Plain(b) && Plain(c)
-				&& a.cellType_ == b.cellType_ && b.cellType_ == c.cellType_)
-			{
-				run.Do("drag " + At(a) + " " + At(b) + " " + At(c));
-				return;
-			}
-		}
-		Assert.Fail("no three gems of one colour in a row");
-	}
-
-	static bool Plain(Cell c)
-	{
-		return c.IsBasicGem() && c.GetMultVal() == 1 && !c.IsCoin() && !c.IsSausage();
-	}
-
-	static string At(Cell c)
-	{
-		return (6 + 78 * c.cellX_ + 39) + " " + (149 + 78 * c.cellY_ + 39);
 	}
 
 	[Fact]
@@ -179,7 +104,7 @@ public class ResultRouletteAdsTests
 		{
 			// Another player is ahead until this game's score passes theirs.
 			run.server.users.Add(new UserRecord { id = 99, name = "Bob", score = 1, weekScore = 1, bestScore = 1 });
-			ToResult(run, () => LinkThree(run));
+			ToResult(run, () => GamePlayTests.Drag(run, GamePlayTests.FindChain(new List<Cell>(), 3).ToArray()));
 			TapWhenReady(run, "btn_146-green]");
 			// The player's row shows the score that now ranks first.
 			string frame = run.Until("text_rank-up");
@@ -206,10 +131,7 @@ public class ResultRouletteAdsTests
 	{
 		for (int i = 0; i < 40 && Main.I.mainState != Main.MainState.ROULETTE; i++)
 		{
-			if (!CloseNotice(run))
-			{
-				run.Do("tap 81 576");
-			}
+			run.Do("tap 81 576");
 			run.Do("wait 0.25");
 		}
 		string frame = run.Until("tittle_(us)lucky-spin");
@@ -228,7 +150,7 @@ public class ResultRouletteAdsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToMenu(run);
+			run.ToMainMenu("Alice");
 			// Two free spins the server gave meanwhile: the roulette shows the server's count.
 			run.server.users[0].roulette = 2;
 			ToRoulette(run);
@@ -255,7 +177,7 @@ public class ResultRouletteAdsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToMenu(run);
+			run.ToMainMenu("Alice");
 			ToRoulette(run);
 			Assert.Equal("0", SpinsShown(run));
 
@@ -279,12 +201,12 @@ public class ResultRouletteAdsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToMenu(run);
+			run.ToMainMenu("Alice");
 			ToRoulette(run);
 			run.Do("tap 77 151");
 			run.Do("wait 1");
 			Assert.True(Main.I.guiWebViewDlg.enable);
-			Assert.Contains("TallenixWebViewSetting(\"http://blog.example/today-gift/", run.log);
+			Assert.Contains("WebViewSetting(\"http://blog.example/today-gift/", run.log);
 		}
 	}
 
@@ -293,7 +215,7 @@ public class ResultRouletteAdsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToMenu(run);
+			run.ToMainMenu("Alice");
 			Assert.Contains("Admob_CreateBanner", run.log);
 			// The server marks the player ad-free (as after a purchase); the next start has no ads.
 			run.server.users[0].adFree = 1;
@@ -315,15 +237,14 @@ public class ResultRouletteAdsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.ToMainMenu("Alice");
-			StartGame(run);
+			GamePlayTests.StartGame(run);
 			run.Do("tap 440 40");
 			TapWhenReady(run, "btn_146-blue]");
 			run.Until("text_start");
 			Assert.Equal(Main.MainState.STORE, Main.I.mainState);
 			Assert.Single(Regex.Matches(run.log, "Admob_ShowInterstitialAd"));
 
-			StartGame(run);
+			GamePlayTests.ToPlay(run);
 			run.Do("tap 440 40");
 			TapWhenReady(run, "btn_146-yellow]");
 			run.Do("wait 2");
@@ -337,7 +258,7 @@ public class ResultRouletteAdsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			ToMenu(run);
+			run.ToMainMenu("Alice");
 			Assert.Contains("DirectTap_Connect(): connected", run.log);
 			uint cash = Main.I.user.GetCash();
 

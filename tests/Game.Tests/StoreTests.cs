@@ -102,7 +102,7 @@ public class StoreTests
 			run.Do(BOX_OK);
 			run.Do("wait 1");
 			Assert.Contains("CS_PURCHASE_CASH_OPEN_REQ", run.server.received);
-			Assert.Equal(1, run.server.received.Count(r => r == "CS_PURCHASE_ITEM_REQ"));
+			Assert.Equal(1, run.Received("CS_PURCHASE_ITEM_REQ"));
 		}
 	}
 
@@ -122,7 +122,7 @@ public class StoreTests
 				run.Do(BOX_ONLY_OK);
 				run.Do("wait 1");
 			}
-			Assert.Equal(2, run.server.received.Count(r => r == "CS_PURCHASE_AVATAR_REQ"));
+			Assert.Equal(2, run.Received("CS_PURCHASE_AVATAR_REQ"));
 			Assert.Equal(3000u - 500 - 999, Coin());
 			Assert.Equal(2, Main.I.user.avatar_list_.Length);
 			run.Do("key Escape");
