@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
 using System.Threading;
 using UnityEngine;
 
@@ -16,23 +14,16 @@ public class Host
 	/// Frames run after each command so that its effect shows.
 	public const int FRAMES_AFTER_COMMAND = 5;
 
+	/// The commands, as the usage line lists them.
+	public const string COMMANDS = "tap X Y | drag X1 Y1 X2 Y2 ... | type TEXT | key Escape | key Backspace | focus on | focus off | wait SECONDS | show | quit";
+
 	/// Real time each frame sleeps, so that the server's replies arrive within a wait.
-	public static int frameSleepMs = 5;
+	private const int frameSleepMs = 5;
 
 	public bool quit { get; private set; }
 
-	private static bool started;
-
 	public Host(string serverIp, ushort serverPort, string dataPath = null, string countryCode = null)
 	{
-		// A fresh start of the app, also when a host ran before in this process.
-		Frames.Shutdown();
-		if (started)
-		{
-			ResetStatics(typeof(Main).Assembly);
-		}
-		started = true;
-
 		Util.ip = serverIp;
 		Util.port = serverPort;
 
@@ -63,35 +54,6 @@ public class Host
 		camera.AddComponent<BackgroundCamera>();
 		new GameObject("VungleAdsHelper").AddComponent<VungleAdsHelper>();
 		new GameObject("Main").AddComponent<Main>();
-	}
-
-	/// As a new process would have them: every static field of the game is cleared and each
-	/// static initializer runs again (as Unity's domain reload does at each start).
-	private static void ResetStatics(Assembly game)
-	{
-		foreach (Type type in game.GetTypes())
-		{
-			if (type.ContainsGenericParameters)
-			{
-				continue;
-			}
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (!field.IsLiteral && !field.IsInitOnly)
-				{
-					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-				}
-			}
-			if (type.TypeInitializer != null)
-			{
-				// Reflection would not run an initializer twice; a call from emitted code does.
-				DynamicMethod rerun = new DynamicMethod("Rerun", null, null, type.Module, true);
-				ILGenerator il = rerun.GetILGenerator();
-				il.Emit(OpCodes.Call, type.TypeInitializer);
-				il.Emit(OpCodes.Ret);
-				((Action)rerun.CreateDelegate(typeof(Action)))();
-			}
-		}
 	}
 
 	/// The game's Resources folder, looked for upwards from the program and the current folder.
@@ -183,13 +145,28 @@ public class Host
 				KeyCode key;
 				if (!Enum.TryParse(rest, out key))
 				{
-					Usage("key Escape");
+					Usage("key Escape | key Backspace");
 					return;
+				}
+				if (key == KeyCode.Backspace)
+				{
+					// As a phone's keyboard has it: a backspace in the typed text.
+					Input.TypeText("\b");
 				}
 				Input.SetKey(key, true);
 				UnityEngine.Frames.Run();
 				Input.SetKey(key, false);
 				UnityEngine.Frames.Run();
+				RunFrames(FRAMES_AFTER_COMMAND);
+				break;
+
+			case "focus":
+				if (rest != "on" && rest != "off")
+				{
+					Usage("focus on | focus off");
+					return;
+				}
+				Frames.SendFocus(rest == "on");
 				RunFrames(FRAMES_AFTER_COMMAND);
 				break;
 
@@ -215,7 +192,7 @@ public class Host
 				break;
 
 			default:
-				Usage("tap X Y | drag X1 Y1 X2 Y2 ... | type TEXT | key Escape | wait SECONDS | show | quit");
+				Usage(COMMANDS);
 				break;
 		}
 	}

@@ -9,7 +9,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		string ip = "127.0.0.1";
-		string country = Environment.GetEnvironmentVariable("PLAYER_COUNTRY");
+		string country = null;
 		string data = null;
 		System.Collections.Generic.List<string> plain = new System.Collections.Generic.List<string>();
 		for (int i = 0; i < args.Length; i++)
@@ -34,7 +34,7 @@ public static class Program
 		}
 
 		Host host = new Host(ip, port, data, country);
-		Console.WriteLine("commands: tap X Y | drag X1 Y1 X2 Y2 ... | type TEXT | key Escape | wait SECONDS | show | quit");
+		Console.WriteLine("commands: " + Host.COMMANDS);
 		string line;
 		while (!host.quit && (line = Console.ReadLine()) != null)
 		{

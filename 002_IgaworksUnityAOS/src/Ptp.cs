@@ -70,7 +70,8 @@ public class Ptp
 	}
 	
 	/** Sends a message. When ackRequired is set, the reply should be
-	 * checked via GetMsg; until it arrives, reconnecting fails.
+	 * checked via GetMsg; until it arrives or the wait times out,
+	 * reconnecting fails.
 	 * Returns false if there is no open connection. */
 	public	bool Send( Msg msg, bool ackRequired )
 	{

@@ -177,7 +177,11 @@ namespace UnityEngine
 			}
 			if (typed != null && focusedField == key && enabled)
 			{
-				text += typed;
+				// A backspace ('\b') takes the character before it away.
+				foreach (char c in typed)
+				{
+					text = (c != '\b') ? text + c : text.Substring(0, System.Math.Max(0, text.Length - 1));
+				}
 				typed = null;
 				if (maxLength > 0 && text.Length > maxLength)
 				{

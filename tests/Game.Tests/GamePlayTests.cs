@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -110,6 +111,20 @@ public class GamePlayTests
 	}
 
 	[Fact]
+	public void EachStartOfTheAppDealsAnotherBoard()
+	{
+		using (GameRun run = new GameRun())
+		{
+			StartGame(run);
+			string first = string.Join(",", Board().Cast<Cell>().Select(c => c.cellType_));
+			run.Restart();
+			run.ToMenuReady();
+			ToPlay(run);
+			Assert.NotEqual(first, string.Join(",", Board().Cast<Cell>().Select(c => c.cellType_)));
+		}
+	}
+
+	[Fact]
 	public void LinkRuleScoringAndRefill()
 	{
 		using (GameRun run = new GameRun())
@@ -149,7 +164,7 @@ public class GamePlayTests
 	}
 
 	[Fact]
-	public void PauseContinuesAndQuitsToTheMenu()
+	public void PauseAndLeavingTheAppPauseThenContinueOrQuit()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -165,8 +180,9 @@ public class GamePlayTests
 			Assert.False(Main.I.gamePlay.pause);
 			Assert.True((float)Field("leftTime_") < left);
 
-			run.Do("tap 440 40");
-			run.Do("wait 1");
+			// Leaving the app pauses the game at once.
+			run.Do("focus off");
+			Assert.True(Main.I.gamePlay.pause);
 			run.Do("tap 395 490");
 			run.ToMenuReady();
 			Assert.Equal(Main.MainState.MAIN_MENU, Main.I.mainState);

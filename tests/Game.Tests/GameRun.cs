@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -27,7 +29,41 @@ public sealed class GameRun : IDisposable
 	/// Starts the app again on the same device (its PlayerPrefs kept), as after closing it.
 	public void Restart()
 	{
+		if (host != null)
+		{
+			UnityEngine.Frames.Shutdown();
+			ResetStatics(typeof(Main).Assembly);
+		}
 		host = new Host("127.0.0.1", (ushort)server.port, dataPath, country);
+	}
+
+	/// As a new process would have them: every static field of the game is cleared and each
+	/// static initializer runs again (as Unity's domain reload does at each start).
+	private static void ResetStatics(Assembly game)
+	{
+		foreach (Type type in game.GetTypes())
+		{
+			if (type.ContainsGenericParameters)
+			{
+				continue;
+			}
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!field.IsLiteral && !field.IsInitOnly)
+				{
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+				}
+			}
+			if (type.TypeInitializer != null)
+			{
+				// Reflection would not run an initializer twice; a call from emitted code does.
+				DynamicMethod rerun = new DynamicMethod("Rerun", null, null, type.Module, true);
+				ILGenerator il = rerun.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				((Action)rerun.CreateDelegate(typeof(Action)))();
+			}
+		}
 	}
 
 	public string Do(string command)

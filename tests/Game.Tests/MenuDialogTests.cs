@@ -93,12 +93,14 @@ public class MenuDialogTests
 
 			run.Do("tap 300 182");
 			run.Until("btn_174-green]\n");
+			// The field opens with the name: a backspace takes its last letter.
 			run.Do("tap 240 280");
-			run.Do("type Bo");
+			run.Do("key Backspace");
+			run.Do("type ia");
 			run.Tap("btn_174-green");
-			run.Until("\"AliceBo\"");
-			Assert.Equal("AliceBo", Main.I.user.GetName());
-			Assert.Equal("AliceBo", alice.name);
+			run.Until("\"Alicia\"");
+			Assert.Equal("Alicia", Main.I.user.GetName());
+			Assert.Equal("Alicia", alice.name);
 
 			byte oldFlag = alice.flag;
 			run.Until("btn_refresh]\n");

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using System.Linq;
 using UnityEngine;
@@ -312,16 +310,12 @@ public class OptionShopTests
 			run.Restart();
 			run.ToMenuReady();
 			// The package the game looks for, as the device stand-in was asked for it.
-			TextWriter console = Console.Out;
-			StringWriter asked = new StringWriter();
-			Console.SetOut(asked);
-			Frames.SendFocus(true);
-			Console.SetOut(console);
+			string asked = run.Do("focus on");
 			run.Do("wait 1");
 			Assert.DoesNotContain("Kakao version", run.Show());
 
-			Device.installedPackages.Add(Regex.Match(asked.ToString(), "CheckInstalledPackage\\(\"([^\"]+)\"\\)").Groups[1].Value);
-			Frames.SendFocus(true);
+			Device.installedPackages.Add(Regex.Match(asked, "CheckInstalledPackage\\(\"([^\"]+)\"\\)").Groups[1].Value);
+			run.Do("focus on");
 			run.Until("Kakao version");
 			run.Do("wait 0.5");
 			run.Tap("btn_108-green");
@@ -331,7 +325,7 @@ public class OptionShopTests
 			Assert.Equal(100u, run.server.users[0].cash);
 			Assert.Equal("2", run.server.users[0].checkStr);
 
-			Frames.SendFocus(true);
+			run.Do("focus on");
 			run.Do("wait 1");
 			Assert.DoesNotContain("Kakao version", run.Show());
 		}

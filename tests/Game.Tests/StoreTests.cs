@@ -33,6 +33,17 @@ public class StoreTests
 		return run;
 	}
 
+	/// On the upgrade tab, buys the bomb's next level (1000 coin for level 2).
+	static void BuyBomb(GameRun run)
+	{
+		run.Do(UPGRADE_TAB);
+		run.Do(BOMB);
+		run.Do(BUY);
+		run.Do("wait 1");
+		run.Do(BOX_OK);
+		run.Do("wait 1");
+	}
+
 	static uint Coin()
 	{
 		return Main.I.user.GetCoin();
@@ -75,12 +86,7 @@ public class StoreTests
 	{
 		using (GameRun run = Player(1000, 0))
 		{
-			run.Do(UPGRADE_TAB);
-			run.Do(BOMB);
-			run.Do(BUY);
-			run.Do("wait 1");
-			run.Do(BOX_OK);
-			run.Do("wait 1");
+			BuyBomb(run);
 			Assert.Contains("CS_PURCHASE_ITEM_REQ", run.server.received);
 			Assert.Equal(2, Main.I.user.itemData_.item_bomb_power_count_);
 			Assert.Equal(0u, Coin());
@@ -154,7 +160,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void TenthStartOffersAFreeAvatarForCandy()
+	public void TenthStartOffersAFreeAvatarForCandyForOneGame()
 	{
 		using (GameRun run = Player(0, 10))
 		{
@@ -182,14 +188,33 @@ public class StoreTests
 			Assert.True(Main.I.user.freeAvatar_ > 0);
 			Assert.Equal(Main.I.user.freeAvatar_, Main.I.gamePlay.GetAvatar(0));
 			Assert.Equal(0u, run.server.users[0].cash);
+
+			// It was for that game only: the next has the player's own avatars (none).
+			run.Until("btn_ingame_pause]");
+			run.Do("wait 1");
+			run.Do("tap 440 40");
+			run.Do("wait 1");
+			run.Do("tap 395 490");
+			GamePlayTests.ToPlay(run);
+			Assert.Equal(0, Main.I.gamePlay.GetAvatar(0));
 		}
 	}
 
 	[Fact]
-	public void StartChangesAvatarThenPlaysWithTheChosenItems()
+	public void PicksHeldThroughPurchasesThenStartChangesAvatarAndPlaysWithThem()
 	{
 		using (GameRun run = Player(3000, 10))
 		{
+			// The top bar shows the server's balance less the picks (300 coin, 3 candy) the store holds.
+			UserRecord server = run.server.users[0];
+			run.Do(WATCH);
+			run.Do(HYPER_FROG);
+			Assert.Equal((server.coin - 300, server.cash - 3), (Coin(), Cash()));
+
+			BuyBomb(run);
+			Assert.Equal(3000u - 1000, server.coin);
+			Assert.Equal((server.coin - 300, server.cash - 3), (Coin(), Cash()));
+
 			// Bought: avatar 13 (three x5 gems at the start), then 12, which is then worn.
 			run.Do(AVATAR_TAB);
 			run.Do("tap 378 317");
@@ -203,13 +228,12 @@ public class StoreTests
 			}
 			run.Do("key Escape");
 			run.Do("wait 1");
+			Assert.Equal(3000u - 1000 - 999 - 500, server.coin);
+			Assert.Equal((server.coin - 300, server.cash - 3), (Coin(), Cash()));
 			Assert.Equal(12, Main.I.user.avatar_[0]);
 			Assert.Equal(13, Main.I.user.GetAvatarIndex(0));
 			run.Do(LIST_0);
 
-			run.Do(ITEM_TAB);
-			run.Do(WATCH);
-			run.Do(HYPER_FROG);
 			int before = run.server.received.Count;
 			run.Tap("btn_ready]");
 			for (int i = 0; i < 40 && GamePlayTests.State() != "PLAY"; i++)
@@ -224,8 +248,7 @@ public class StoreTests
 			Assert.Equal(3, GamePlayTests.Board().Cast<Cell>().Count(c => c.GetMultVal() == 5));
 			Assert.True((float)GamePlayTests.Field("leftTime_") > Util.PLAY_SEC);
 			Assert.True(Main.I.gamePlay.itemHyperFrogFlag);
-			Assert.Equal(3000u - 999 - 500 - 300, run.server.users[0].coin);
-			Assert.Equal(10u - 3, run.server.users[0].cash);
+			Assert.Equal((3000u - 1000 - 999 - 500 - 300, 10u - 3), (server.coin, server.cash));
 		}
 	}
 }
