@@ -176,8 +176,7 @@ public class Cell {
 	}
 	
 	/// <summary>
-	/// Special gems use types 7 to 10. Type 7 here loads the link sprite, while SetSprite draws
-	/// type 7 with the rand sprites.
+	/// Special gems use types 7 to 10.
 	/// </summary>
 	public  void InitSpecialType (uint cellX, uint cellY, uint gemSpecialType) {
 		if (sprite_ != null) {
@@ -267,6 +266,14 @@ public class Cell {
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 7:
+			sprite_ = ResMgr.LoadSprite ("gems-special-link", x_, y_, 90, false);
+			PlayAnim ("gems-special-link-anim");
+			break;
+		case 8:
+			sprite_ = ResMgr.LoadSprite ("gems-special-line", x_, y_, 90, false);
+			PlayAnim ("gems-special-line-anim");
+			break;
+		case 9:
 			if (Main.I.gamePlay.itemHyperFrogFlag) {
 				sprite_ = ResMgr.LoadSprite ("gems-special-rand-hyper", x_, y_, 90, false);
 				PlayAnim ("gem-special-rand-hyper-anim");
@@ -274,14 +281,6 @@ public class Cell {
 				sprite_ = ResMgr.LoadSprite ("gems-special-rand-normal", x_, y_, 90, false);
 				PlayAnim ("gem-special-rand-normal-anim");
 			}
-			break;
-		case 8:
-			sprite_ = ResMgr.LoadSprite ("gems-special-line", x_, y_, 90, false);
-			PlayAnim ("gems-special-line-anim");
-			break;
-		case 9:
-			sprite_ = ResMgr.LoadSprite ("gems-special-rand", x_, y_, 90, false);
-			PlayAnim ("gem-special-rand-anim");
 			break;
 		case 10:
 			sprite_ = ResMgr.LoadSprite ("gems-special-cham", x_, y_, 90, false);

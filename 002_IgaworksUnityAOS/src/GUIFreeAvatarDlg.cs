@@ -152,7 +152,7 @@ public class GUIFreeAvatarDlg : GUIMoveBaseDlg
 			Rect btnRect;
 			// The button is raised 20 px when a sale is active, leaving room below for the sale
 			// sign.
-			if(Main.I.settingData.avatar_sale_percent > 0) btnRect = new Rect(117, 184, 146, 72);
+			if(Main.I.settingData.item_purchase_sale_percent > 0) btnRect = new Rect(117, 184, 146, 72);
 			else btnRect = new Rect(117, 204, 146, 72);
 
 			if(GUI.Button(btnRect, string.Empty, okBtnStyle))

@@ -75,20 +75,42 @@ public class GUINumber
 		switch (type)
 		{
 			case Type.TOTAL_SCORE:
-				numberSprite = GUIResMgr.LoadSprite(@"num_score");
+				numberSprite = GUIResMgr.LoadSprite(@"effect_score");
 				
 				interval_ = 30;
 				height_ = 37;
 				break;
 			case Type.COIN:
-				numberSprite = GUIResMgr.LoadSprite(@"num_coin");
+				numberSprite = GUIResMgr.LoadSprite(@"coin-digit");
 				
 				interval_ = 18;
 				height_ = 23;
 				break;
+			case Type.SCORE:
+				numberSprite = GUIResMgr.LoadSprite(@"score-digit");
+				
+				interval_ = 30;
+				height_ = 37;
+				break;
+			case Type.LINK:
+				numberSprite = GUIResMgr.LoadSprite(@"link-count-digit");
+				
+				interval_ = 36;
+				height_ = 57;
+				break;
+			case Type.SECONDS:
+				numberSprite = GUIResMgr.LoadSprite(@"second-count-digit");
+				
+				interval_ = 33;
+				height_ = 51;
+				break;
+			case Type.COMBO:
+				numberSprite = GUIResMgr.LoadSprite(@"combo-count-digit");
+				
+				interval_ = 50;
+				height_ = 55;
+				break;
 		}
-		// Only TOTAL_SCORE and COIN set a sprite and size; the other types leave numberSprite
-		// null.
 		region_ = new Rect(0, 0, interval, height);
 		
 		number = 0;
@@ -116,8 +138,6 @@ public class GUINumber
 			{
 				signType_ = value;
 				
-				// Sign and comma changes rebuild through SetNumber, but it returns early when
-				// number is unchanged, so the digits are not rebuilt.
 				SetNumber(number);
 			}
 		}
@@ -232,8 +252,8 @@ public class GUINumber
 	public void OnGUI()
 	{
 		Vector2 pos = startPos;
-		// A "1" takes 1/1.4 of the slot and a comma takes half. Each glyph is shifted left by half
-		// of the saved width so it stays centred on the narrower advance.
+		// A "1" takes 1/1.4 of the slot and a comma takes half. Each glyph is drawn shifted left by
+		// half of the saved width so it stays centred on the narrower advance.
 		float interval_2 = interval * scale.x;
 		float interval_3 = 0;
 		
@@ -254,10 +274,8 @@ public class GUINumber
 				interval_3 = interval_2;
 			}
 			
-			pos.x -= (interval_2 - interval_3) / 2;
-			
 			numberSprite.SetImgIndex(number);
-			numberSprite.pos = pos;
+			numberSprite.pos = new Vector2(pos.x - (interval_2 - interval_3) / 2, pos.y);
 			numberSprite.scale = scale;
 			numberSprite.color = color;
 			numberSprite.OnGUI();
@@ -323,24 +341,19 @@ public class GUINumber
 				break;
 			
 			case Alignment.LowerLeft:
-				// Unlike the middle rows, the lower rows subtract the unscaled height, so they
-				// line up correctly only at scale.y = 1.
-				startPos = new Vector2(region.x, region.yMax-height);
+				startPos = new Vector2(region.x, region.yMax-height*scale.y);
 				break;
 			case Alignment.LowerCenter:
-				startPos = new Vector2(region.center.x-totalWidth_half, region.yMax-height);
+				startPos = new Vector2(region.center.x-totalWidth_half, region.yMax-height*scale.y);
 				break;
 			case Alignment.LowerRight:
-				startPos = new Vector2(region.xMax-totalWidth_, region.yMax-height);
+				startPos = new Vector2(region.xMax-totalWidth_, region.yMax-height*scale.y);
 				break;
 		}
 	}
 	
 	private void SetNumber(int num)
 	{
-		if (number == num)
-			return;
-		
 		number_ = num;
 		
 		digits.Clear();

@@ -1993,6 +1993,25 @@ public static class GUIResMgr
 				sprite.SetIndexSprite(15, 1, 15);
 				break;
 			
+			// The count digits of effect_text_number, laid out as ResMgr reads them.
+	        case "link-count-digit":
+				t = FindTexture("effect_text_number");
+				sprite = new GUISprite(x, y, 36, 57, t, 0, 0);
+				sprite.SetIndexSprite(15, 1, 15);
+				break;
+			
+	        case "second-count-digit":
+				t = FindTexture("effect_text_number");
+				sprite = new GUISprite(x, y, 33, 51, t, 0, 103);
+				sprite.SetIndexSprite(15, 1, 15);
+				break;
+			
+	        case "combo-count-digit":
+				t = FindTexture("effect_text_number");
+				sprite = new GUISprite(x, y, 50, 55, t, 0, 153);
+				sprite.SetIndexSprite(15, 1, 15);
+				break;
+			
 	        case "sausage-img":
 				t = FindTexture("effect_text_score");
 				// A single 24x23 image taken from the same row as the coin digits, starting at x

@@ -27,9 +27,9 @@ public class GUITimeBar
 		// displays 1.
 		sec = (int)(leftSecs + 0.99f);
 		if(leftSecs <= 0) sec = 0;
-		// The bar is full at 60 seconds; width and UV shrink together, so the texture is cropped
-		// rather than squashed.
-		float rate = leftSecs / 60.0f;
+		// The bar is full at 60 seconds and empty at 0; width and UV shrink together, so the
+		// texture is cropped rather than squashed.
+		float rate = Mathf.Max(leftSecs, 0) / 60.0f;
 		sprite.SetSizeXY(spriteWidth * rate, sprite.height);
 		sprite.Move(x, y);
 		sprite.uvDimensions = new Vector2(rate, 1.0f);

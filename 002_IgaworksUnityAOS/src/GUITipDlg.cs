@@ -84,11 +84,10 @@ public class GUITipDlg
 			int nextTipNo = PlayerPrefs.GetInt("next-tip-no", Random.Range(1, TipInfo.GetCount()));
 
 			TipInfo.TipSpec tipSpec = TipInfo.FindTipSpec(nextTipNo++);
-			// Past the last tip the sequence wraps to tip 1; the stored value becomes 1, so tip 1
-			// repeats once after the wrap.
+			// Past the last tip the sequence wraps to tip 1, and tip 2 is stored as the next.
 			if(tipSpec == null) {
 				nextTipNo = 1;
-				tipSpec = TipInfo.FindTipSpec(nextTipNo);
+				tipSpec = TipInfo.FindTipSpec(nextTipNo++);
 			}
 			PlayerPrefs.SetInt("next-tip-no", nextTipNo);
 			message = tipSpec.tip;

@@ -225,7 +225,7 @@ public class GUIWebViewDlg : GUIMoveBaseDlg
 		if(webViewObject != null)
 		{
 			webViewObject.CloseWebView();
-			Object.Destroy(webViewObject);
+			Object.Destroy(webViewObject.gameObject);
 			webViewObject = null;
 		}
 		

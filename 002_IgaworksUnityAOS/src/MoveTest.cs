@@ -14,8 +14,7 @@ public class MoveTest : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		newPos=this.gameObject.transform.position;
-		// Adds a fixed 0.5 every frame on top of the time-scaled speed.
-		newPos.x+=speed*Time.deltaTime+0.5f;
+		newPos.x+=speed*Time.deltaTime;
 		this.gameObject.transform.position=newPos;
 	}
 

@@ -151,6 +151,10 @@ public class Ptp
 		}
 		
 		Msg	msg = net_.GetMsg();
+		if ( msg != null )
+		{
+			ackRequired_ = false;
+		}
 		// A zero timeout turns off both clocks, so connDura_ is only checked when timeout_ is
 		// nonzero. With timeout 5 and connDura 30, a missing reply closes the link after 5 s, and
 		// an idle link closes after 30 s.
@@ -163,7 +167,6 @@ public class Ptp
 			if ( msg != null )
 			{
 				preTime_ = now;
-				ackRequired_ = false;
 			}
 			else if ( ackRequired_ )
 			{

@@ -292,11 +292,10 @@ public class TapjoyManager : MonoBehaviour
     /// </summary>
     void HandleViewClosed(TapjoyViewType viewType)
     {
-        Main.I.guiWaitDlg.Enable(true, SystemTextInfo.FindSysTextSpec(30).description, string.Empty);
-
         // 약간의 지연후에 하자. 
-        if (viewType == TapjoyViewType.OffersWeb)
+        if (viewType == TapjoyViewType.OFFERWALL)
         {
+            Main.I.guiWaitDlg.Enable(true, SystemTextInfo.FindSysTextSpec(30).description, string.Empty);
             Invoke("GetTapPoints", 2f);
         }
 

@@ -572,10 +572,9 @@ public static class Util {
 		x = touchPos.x;
 		y = Screen.height - touchPos.y;
 		// Maps the touch point into the 480x720 design space assuming the view is centred with
-		// equal margins on both sides, then subtracts the margin after scaling. This differs from
-		// GetMousePos, which subtracts the margin before scaling; keep callers on one scheme.
-		x = WIDTH / (Screen.width - viewRect.x * 2) * x - viewRect.x;
-		y = HEIGHT / (Screen.height - viewRect.y * 2) * y - viewRect.y;
+		// equal margins on both sides: the margin is subtracted before scaling, as in GetMousePos.
+		x = WIDTH / (Screen.width - viewRect.x * 2) * (x - viewRect.x);
+		y = HEIGHT / (Screen.height - viewRect.y * 2) * (y - viewRect.y);
 
 		return new Vector2(x, y);
 	}

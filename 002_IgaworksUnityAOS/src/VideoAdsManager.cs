@@ -76,7 +76,7 @@ public class VideoAdsManager : MonoBehaviour
             rewardType = reward_type;
             if (videoIndex == 0)
             {
-                if (UnityAdsHelper.isReady(null))
+                if (UnityAdsHelper.isReady("rewardedVideoZone"))
                 {
                     UnityAdsHelper.ShowAd(OnAdEnd, "rewardedVideoZone", true);
                 }
@@ -87,7 +87,14 @@ public class VideoAdsManager : MonoBehaviour
             }
             else
             {
-                VungleAdsHelper.PlayAd(OnAdEnd);
+                if (VungleAdsHelper.IsReady())
+                {
+                    VungleAdsHelper.PlayAd(OnAdEnd);
+                }
+                else
+                {
+                    UnityAdsHelper.ShowAd(OnAdEnd, "rewardedVideoZone", true);
+                }
             }
             videoIndex = (videoIndex + 1) % 2;
         }

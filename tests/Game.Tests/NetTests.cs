@@ -113,7 +113,8 @@ public class NetTests : IDisposable
 	[Fact]
 	public void SendSafeReconnectsAfterTheLinkDrops()
 	{
-		Ptp ptp = new Ptp("127.0.0.1", Port, 5f, 30f);
+		// The default timeout of zero: the reply alone must end the wait for it.
+		Ptp ptp = new Ptp("127.0.0.1", Port);
 		ptp.SendSafe(GetUserIdReq("device-a"));
 		Assert.NotNull(WaitMsg(ptp, 5));
 
