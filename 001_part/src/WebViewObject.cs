@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 
 public class WebViewObject : MonoBehaviour {
-    public WebViewObject() {}
     private Action<string> callback;
     AndroidJavaObject currentActivity;
      /// <summary>
