@@ -13,9 +13,9 @@ public class CameraSetting : MonoBehaviour {
 		float height = Screen.height;
 		
 		float x = 0;
-		float y = (height - 720) / 2;
-		float w_Rect = 480;
-		float h_Rect = 720; 
+		float y = (height - Util.HEIGHT) / 2;
+		float w_Rect = Util.WIDTH;
+		float h_Rect = Util.HEIGHT; 
 		
 		float ratio = height / width;
 		
@@ -44,8 +44,8 @@ public class CameraSetting : MonoBehaviour {
 		camera.pixelRect = Util.viewRect;
 		
 		// Scale from design pixels to screen pixels, e.g. 1.5 for a 720x1080 view.
-		Util.ratio.x = Util.viewRect.width / 480;
-		Util.ratio.y = Util.viewRect.height / 720;
+		Util.ratio.x = Util.viewRect.width / Util.WIDTH;
+		Util.ratio.y = Util.viewRect.height / Util.HEIGHT;
 	}
 
 	// Update is called once per frame

@@ -135,7 +135,7 @@ public class Cell {
 				"gem-coin", 
 				x_, 
 				y_, 
-				88, 
+				Util.Z_LAYER_GEM_COIN, 
 				false);
 			coinSprite_.PlayAnim("gem-coin-anim");
 			break;
@@ -151,7 +151,7 @@ public class Cell {
 				"gem-mult", 
 				x_, 
 				y_, 
-				88, 
+				Util.Z_LAYER_GEM_MULT, 
 				false);
 			multSprite_.manager.MoveToFront (multSprite_);
 			// Skin 1 maps to frame 0 of the multiplier sheet.
@@ -206,24 +206,24 @@ public class Cell {
 
 		switch (cellType_) {
 		case 7:
-			sprite_ = ResMgr.LoadSprite ("gems-special-link", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-special-link", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gems-special-link-anim");
 			break;
 		case 8:
-			sprite_ = ResMgr.LoadSprite ("gems-special-line", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-special-line", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gems-special-line-anim");
 			break;
 		case 9:
 			if (Main.I.gamePlay.itemHyperFrogFlag) {
-				sprite_ = ResMgr.LoadSprite ("gems-special-rand-hyper", x_, y_, 90, false);
+				sprite_ = ResMgr.LoadSprite ("gems-special-rand-hyper", x_, y_, Util.Z_LAYER_GEM, false);
 				PlayAnim ("gem-special-rand-hyper-anim");
 			} else {
-				sprite_ = ResMgr.LoadSprite ("gems-special-rand-normal", x_, y_, 90, false);
+				sprite_ = ResMgr.LoadSprite ("gems-special-rand-normal", x_, y_, Util.Z_LAYER_GEM, false);
 				PlayAnim ("gem-special-rand-normal-anim");
 			}
 			break;
 		case 10:
-			sprite_ = ResMgr.LoadSprite ("gems-special-cham", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-special-cham", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-special-cham-anim");
 			break;
 		}
@@ -238,52 +238,52 @@ public class Cell {
 		}
 		switch (cellType_) {
 		case 0:
-			sprite_ = ResMgr.LoadSprite ("gems-type1", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-type1", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 1:
-			sprite_ = ResMgr.LoadSprite ("gems-type2", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-type2", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 2:
-			sprite_ = ResMgr.LoadSprite ("gems-type3", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-type3", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 3:
-			sprite_ = ResMgr.LoadSprite ("gems-type4", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-type4", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 4:
-			sprite_ = ResMgr.LoadSprite ("gems-type5", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-type5", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 5:
-			sprite_ = ResMgr.LoadSprite ("gems-type6", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-type6", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 6:
-			sprite_ = ResMgr.LoadSprite ("gems-type7", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-type7", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-stand-anim");
 			break;
 		case 7:
-			sprite_ = ResMgr.LoadSprite ("gems-special-link", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-special-link", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gems-special-link-anim");
 			break;
 		case 8:
-			sprite_ = ResMgr.LoadSprite ("gems-special-line", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-special-line", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gems-special-line-anim");
 			break;
 		case 9:
 			if (Main.I.gamePlay.itemHyperFrogFlag) {
-				sprite_ = ResMgr.LoadSprite ("gems-special-rand-hyper", x_, y_, 90, false);
+				sprite_ = ResMgr.LoadSprite ("gems-special-rand-hyper", x_, y_, Util.Z_LAYER_GEM, false);
 				PlayAnim ("gem-special-rand-hyper-anim");
 			} else {
-				sprite_ = ResMgr.LoadSprite ("gems-special-rand-normal", x_, y_, 90, false);
+				sprite_ = ResMgr.LoadSprite ("gems-special-rand-normal", x_, y_, Util.Z_LAYER_GEM, false);
 				PlayAnim ("gem-special-rand-normal-anim");
 			}
 			break;
 		case 10:
-			sprite_ = ResMgr.LoadSprite ("gems-special-cham", x_, y_, 90, false);
+			sprite_ = ResMgr.LoadSprite ("gems-special-cham", x_, y_, Util.Z_LAYER_GEM, false);
 			PlayAnim ("gem-special-cham-anim");
 			break;
 		}
@@ -376,7 +376,7 @@ public class Cell {
 			"gem-sel", 
 			x, 
 			y, 
-			86, 
+			Util.Z_LAYER_GEM_SEL, 
 			false);
 		selSprite_.PlayAnim("gem-sel-anim");
 		selSprite_.manager.MoveToFront (selSprite_);
@@ -433,7 +433,7 @@ public class Cell {
 			"gem-mult", 
 			x_, 
 			y_, 
-			88, 
+			Util.Z_LAYER_GEM_MULT, 
 			false);
 		
 		multSprite_.manager.MoveToFront (multSprite_);
@@ -653,7 +653,7 @@ public class Cell {
 			"arrow", 
 			x, 
 			y, 
-			87, 
+			Util.Z_LAYER_ARROW, 
 			false);
 		arrowSprite_.SetImgIndex ((uint)index);
 		
@@ -738,7 +738,7 @@ public class Cell {
 			"hint", 
 			x, 
 			y, 
-			87, false);
+			Util.Z_LAYER_HINT, false);
 		hintSprite_.SetColor (new Color (1, 1, 1, 0.5f));
 		hintSprite_.PlayAnim ("hint-anim");
 	}

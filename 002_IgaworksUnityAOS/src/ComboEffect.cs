@@ -22,7 +22,7 @@ public class ComboEffect
         sprite_ = ResMgr.LoadSprite("combo", x, y, 90);
         sprite_.SetImgIndex(0);
 
-        number_ = new TexNumber(x, y, "combo-count-digit", 0);
+        number_ = new TexNumber(x, y, "combo-count-digit", TextAlign.LEFT);
         number_.SetNumber(number);
 
         elapsedTime_ = 0;

@@ -25,7 +25,7 @@ public class GUIAgreementDlg : GUIMoveBaseDlg
 		bgSprite = GUIResMgr.LoadSprite( "bg_main", 0.0f, 0.0f );
 
 		backSprite = GUIResMgr.LoadSprite( "bg_white-box", 0.0f, 0.0f );
-		backSprite.Size( 480.0f, 720.0f );
+		backSprite.Size( Util.WIDTH, Util.HEIGHT );
 		backSprite.color = new Color32( 0, 0, 0, 200 );
 
 		// Each part has its title on the left and its check box on the right of the same row.

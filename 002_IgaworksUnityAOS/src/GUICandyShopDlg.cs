@@ -209,9 +209,8 @@ public class GUICandyShopDlg : GUIMoveBaseDlg
 	
 		if(GUI.Button(new Rect(155, 456, 146, 72), "", freeCandyBtnStyle) == true)
 		{
-            // Entry 2 of the daily counters is the video-ad counter here. "aa" and "bb" in the
-            // text are replaced by the used and maximum counts.
-            User.DailyCountData vcc = (User.DailyCountData)Main.I.user.dailyCountDataArray[2];
+            // "aa" and "bb" in the text are replaced by the used and maximum counts.
+            User.DailyCountData vcc = (User.DailyCountData)Main.I.user.dailyCountDataArray[(int)User.DailyCountType.VIDEO_ADS_FREE_CANDY];
             if (vcc.count < vcc.maxCount)
             {
                 Main.I.guiMessageBoxDlg.Enable(true,

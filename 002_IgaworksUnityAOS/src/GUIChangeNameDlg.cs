@@ -31,7 +31,7 @@ public class GUIChangeNameDlg : GUIMoveBaseDlg
 		backSprite = GUIResMgr.LoadSprite( "bg_white-box", 0.0f, 0.0f );
 		// Covers the whole 480x720 screen behind the dialog, and alpha 200 darkens whatever lies
 		// underneath.
-		backSprite.Size( 480.0f, 720.0f );
+		backSprite.Size( Util.WIDTH, Util.HEIGHT );
 		backSprite.color = new Color32( 0, 0, 0, 200 );
 
 		okBtnStyle = new GUIStyle();

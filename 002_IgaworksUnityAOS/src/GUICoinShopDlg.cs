@@ -51,7 +51,7 @@ public class GUICoinShopDlg : GUIMoveBaseDlg
 		coinIconSprite = GUIResMgr.LoadSprite( "icon_coin", 0.0f, 0.0f );
 
 		backSprite = GUIResMgr.LoadSprite( "bg_white-box", 0.0f, 0.0f );
-		backSprite.Size( 480.0f, 720.0f );
+		backSprite.Size( Util.WIDTH, Util.HEIGHT );
 		backSprite.color = new Color32( 0, 0, 0, 200 );
 
 		closeBtnStyle = new GUIStyle();

@@ -34,7 +34,7 @@ public class GUICouponDlg : GUIMoveBaseDlg
 		eventBannerSprite = GUIResMgr.LoadSprite( "img_event-banner", 25.0f, 310 );
 
 		backSprite = GUIResMgr.LoadSprite( "bg_white-box", 0.0f, 0.0f );
-		backSprite.Size( 480.0f, 720.0f );
+		backSprite.Size( Util.WIDTH, Util.HEIGHT );
 		backSprite.color = new Color32( 0, 0, 0, 200 );
 
 		okBtnStyle = new GUIStyle();

@@ -30,7 +30,7 @@ public class GUICreateNameDlg : GUIMoveBaseDlg
 		okTextSprite = GUIResMgr.LoadSprite( "text_ok", 140.0f, 222.0f );
 
 		backSprite = GUIResMgr.LoadSprite( "bg_white-box", 0.0f, 0.0f );
-		backSprite.Size( 480.0f, 720.0f );
+		backSprite.Size( Util.WIDTH, Util.HEIGHT );
 		backSprite.color = new Color32( 0, 0, 0, 200 );
 
 		okBtnStyle = new GUIStyle();

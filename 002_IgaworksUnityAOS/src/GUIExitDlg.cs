@@ -19,7 +19,7 @@ public class GUIExitDlg : GUIMoveBaseDlg
 		backSprite = GUIResMgr.LoadSprite("bg_white-box");
 		// Full-screen dark backdrop sized to the 480x720 layout so taps behind the dialog land on
 		// it rather than on the screen underneath.
-		backSprite.Size(480, 720);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0, 0, 0, 200);
 
 		btnStyle = new GUIStyle();

@@ -19,7 +19,7 @@ public class GUIFadeOut
 	public GUIFadeOut()
 	{
 		bgSprite = GUIResMgr.LoadSprite("bg_white-box");
-		bgSprite.Size(480, 720);
+		bgSprite.Size(Util.WIDTH, Util.HEIGHT);
 
 		bgSprite.color = new Color32(0, 0, 0, 0);
 	}

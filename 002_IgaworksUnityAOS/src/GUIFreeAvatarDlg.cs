@@ -42,7 +42,7 @@ public class GUIFreeAvatarDlg : GUIMoveBaseDlg
 		saleSignSprite = GUIResMgr.LoadSprite("img_sale", 3, 205);
 		
 		backSprite = GUIResMgr.LoadSprite("bg_white-box");
-		backSprite.Size(480, 720);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0, 0, 0, 200);
 
 		okBtnStyle = new GUIStyle();

@@ -95,7 +95,7 @@ public class GUIFriendDlg : GUIMoveBaseDlg
 
 		// A screen-wide invisible button after the group closes the tab on any tap outside the
 		// buttons, or on Escape.
-		if(GUI.Button(new Rect(0, 0, 480, 720), string.Empty, GUIStyle.none) || Main.I.CheckEscKeyUp())
+		if(GUI.Button(new Rect(0, 0, Util.WIDTH, Util.HEIGHT), string.Empty, GUIStyle.none) || Main.I.CheckEscKeyUp())
 		{
 			SetMove(Move.CLOSE);
 		}

@@ -20,7 +20,7 @@ public class GUIGoogleLoginDlg : GUIMoveBaseDlg
 		bgSprite = GUIResMgr.LoadSprite("bg_pop1");
 		infoBgSprite = GUIResMgr.LoadSprite("bg_pop1_s", 47, 62);
 		backSprite = GUIResMgr.LoadSprite("bg_white-box");
-		backSprite.Size(480, 720);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0, 0, 0, 200);
 		
 		googleBtnStyle = new GUIStyle();

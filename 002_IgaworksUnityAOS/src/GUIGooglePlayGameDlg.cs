@@ -77,7 +77,7 @@ public class GUIGooglePlayGameDlg : GUIMoveBaseDlg
 		
 		// A tap anywhere outside the buttons, or Escape, closes the tab; it is checked after the
 		// group so it covers the whole screen.
-		if(GUI.Button(new Rect(0, 0, 480, 720), string.Empty, GUIStyle.none) || Main.I.CheckEscKeyUp())
+		if(GUI.Button(new Rect(0, 0, Util.WIDTH, Util.HEIGHT), string.Empty, GUIStyle.none) || Main.I.CheckEscKeyUp())
 		{
 			SetMove(Move.CLOSE);
 		}

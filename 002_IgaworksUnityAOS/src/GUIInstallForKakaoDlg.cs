@@ -20,7 +20,7 @@ public class GUIInstallForKakaoDlg : GUIMoveBaseDlg {
         bgSprite = GUIResMgr.LoadSprite("img_kakao", 0, 0);
 
         backSprite = GUIResMgr.LoadSprite("bg_white-box", 0, 0);
-        backSprite.Size ( 480, 720 );
+        backSprite.Size ( Util.WIDTH, Util.HEIGHT );
         backSprite.color = new Color32( 0, 0, 0, 200 );
 
         okBtnStyle = new GUIStyle();

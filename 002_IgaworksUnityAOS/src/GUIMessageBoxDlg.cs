@@ -72,7 +72,7 @@ public class GUIMessageBoxDlg : GUIMoveBaseDlg
 		coinSprite = GUIResMgr.LoadSprite(@"icon_coin", 125, 102);
 		
 		backSprite = GUIResMgr.LoadSprite(@"bg_white-box");
-		backSprite.Size(480, 720);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0, 0, 0, 200);
 		
 		btnStyle = new GUIStyle();

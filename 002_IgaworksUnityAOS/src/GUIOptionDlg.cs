@@ -80,7 +80,7 @@ public class GUIOptionDlg : GUIMoveBaseDlg
         this.youtubeSprite = GUIResMgr.LoadSprite("icon_btn_you-tube", 164, 536);
 
         this.backSprite = GUIResMgr.LoadSprite("bg_white-box");
-        this.backSprite.Size(480, 720);
+        this.backSprite.Size(Util.WIDTH, Util.HEIGHT);
         this.backSprite.color = new Color32(0, 0, 0, 200);
 
         this.closeBtnStyle = new GUIStyle();

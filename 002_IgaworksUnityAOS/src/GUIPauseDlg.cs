@@ -36,7 +36,7 @@ public class GUIPauseDlg : GUIMoveBaseDlg
         this.imageBgSprite = GUIResMgr.LoadSprite("bg_pop1_m", 47, 62);
         this.imageSprite = GUIResMgr.LoadSprite("img_pop_pause", 47, 62);
         this.backSprite = GUIResMgr.LoadSprite("bg_white-box");
-        this.backSprite.Size(480, 720);
+        this.backSprite.Size(Util.WIDTH, Util.HEIGHT);
         this.backSprite.color = new Color32(0,0,0,200);
 
         this.continueBtnStyle = new GUIStyle();

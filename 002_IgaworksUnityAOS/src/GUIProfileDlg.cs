@@ -51,7 +51,7 @@ public class GUIProfileDlg : GUIMoveBaseDlg {
 
         // 백스프라이트
         backSprite = GUIResMgr.LoadSprite("bg_white-box", 0, 0);
-        backSprite.Size(480f, 720f);
+        backSprite.Size(Util.WIDTH, Util.HEIGHT);
         backSprite.color = new Color32(0, 0, 0, 200);
 
         changeBtnStyle = new GUIStyle();

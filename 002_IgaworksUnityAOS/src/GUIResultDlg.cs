@@ -89,7 +89,7 @@ public class GUIResultDlg
         itemSprite = GUIResMgr.LoadSprite("icon_item", 0, 0);
 		bestScoreEffectSprite = GUIResMgr.LoadSprite("effect_up", 0, 0);
 		bestScoreEffectSprite.PlayAnim("effect_up-anim");
-        scoreTextNumber = new GUITexNumber(240, 155, "effect_score", 1);
+        scoreTextNumber = new GUITexNumber(240, 155, "effect_score", TextAlign.CENTER);
 		scoreTextNumber.EnableComma();
 		scoreTextNumber.SetNumber(0);
 

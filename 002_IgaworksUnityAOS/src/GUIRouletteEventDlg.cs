@@ -430,13 +430,13 @@ public class GUIRouletteEventDlg
 
 		if (Util.Button (new Rect (287f, 628f, 90f, 80f), string.Empty, movieBtnStyle, btnEnable))
 		{
-			// Element 1 of dailyCountDataArray is read here as the video-ad count; the "aa"/"bb"
-			// placeholders take the current count and the daily maximum.
-			User.DailyCountData pickBallCountData = (User.DailyCountData)Main.I.user.dailyCountDataArray[1];
+			// The "aa"/"bb" placeholders take the current free-roulette video-ad count and the daily
+			// maximum.
+			User.DailyCountData videoAdsCountData = (User.DailyCountData)Main.I.user.dailyCountDataArray[(int)User.DailyCountType.VIDEO_ADS_FREE_ROULETTE];
 			
-			if(pickBallCountData.count < pickBallCountData.maxCount)
+			if(videoAdsCountData.count < videoAdsCountData.maxCount)
 			{
-				Main.I.guiMessageBoxDlg.Enable(true, SystemTextInfo.FindSysTextSpec(126).description.Replace("aa", (pickBallCountData.count).ToString()).Replace("bb", (pickBallCountData.maxCount).ToString()), OnShowMovieAd);
+				Main.I.guiMessageBoxDlg.Enable(true, SystemTextInfo.FindSysTextSpec(126).description.Replace("aa", (videoAdsCountData.count).ToString()).Replace("bb", (videoAdsCountData.maxCount).ToString()), OnShowMovieAd);
 			}
 			else
 			{

@@ -31,7 +31,7 @@ public class GUIRouletteResultDlg : GUIMoveBaseDlg
 		okTextSprite = GUIResMgr.LoadSprite ("text_ok", 140f, 332f);
 
 		backSprite = GUIResMgr.LoadSprite("bg_white-box", 0, 0);
-		backSprite.Size (480f, 720f);
+		backSprite.Size (Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32 (0, 0, 0, 200);
 
 		okBtnStyle = new GUIStyle (); 

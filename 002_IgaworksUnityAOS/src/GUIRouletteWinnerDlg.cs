@@ -77,7 +77,7 @@ public class GUIRouletteWinnerDlg : GUIMoveBaseDlg
 		okTextSprite = GUIResMgr.LoadSprite("text_ok", 162f, 482f);
 
 		backSprite = GUIResMgr.LoadSprite("bg_white-box", 0f, 0f);
-		backSprite.Size(480, 720);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0,0,0,200);
 
 

@@ -84,7 +84,7 @@ public class GUIShareDlg : GUIMoveBaseDlg
 
 		// This full-screen invisible button is drawn after the group, so a click anywhere outside
 		// the panel buttons closes the panel.
-		if (GUI.Button(new Rect(0, 0, 480, 720), string.Empty, GUIStyle.none)
+		if (GUI.Button(new Rect(0, 0, Util.WIDTH, Util.HEIGHT), string.Empty, GUIStyle.none)
 		||	Main.I.CheckEscKeyUp()) {
 			SetMove(Move.CLOSE);
 		}

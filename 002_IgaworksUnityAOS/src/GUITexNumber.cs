@@ -27,7 +27,7 @@ public class GUITexNumber
 	private float bubbleDuraTime_ = 0;
 	private ArrayList digits_ = new ArrayList();
 
-	public GUITexNumber(float x, float y, string spriteName, int align = 0)
+	public GUITexNumber(float x, float y, string spriteName, int align = TextAlign.LEFT)
 	{
 		x_ = x;
 		y_ = y;
@@ -143,9 +143,9 @@ public class GUITexNumber
 		case 7: return 7;
 		case 8: return 8;
 		case 9: return 9;
-		case -1: return 10;
-		case -2: return 12;
-		case -3: return 11;
+		case -1: return (uint)NUMBER_INDEX.IDX_COMMA;
+		case -2: return (uint)NUMBER_INDEX.IDX_MINUS;
+		case -3: return (uint)NUMBER_INDEX.IDX_PLUS;
 		default:
 			break;
 		}
@@ -200,12 +200,12 @@ public class GUITexNumber
 			imgIndex = GetDigitIndex(digit);
 			float digit_width = digitWidth_;
 			switch(imgIndex) {
-			case 1:
+			case (uint)NUMBER_INDEX.IDX_1:
 				// "1" and the comma are narrower than the tile; e.g. with 30px tiles "1" advances
 				// 30/1.4 ≈ 21.4px and is shifted left by (30-21.4)/2 ≈ 4.3px to stay centred.
 				digit_width = digitWidth_ / 1.4f;
 				break;
-			case 10:
+			case (uint)NUMBER_INDEX.IDX_COMMA:
 				digit_width = digitWidth_ / 2.0f;
 				break;
 			default:
@@ -274,13 +274,13 @@ public class GUITexNumber
 		// Align 0 is left, 1 centre and 2 right of x_; the width is the sum of the digit advances
 		// from MakeNumber.
 		switch(align_) {
-		case 0:
+		case TextAlign.LEFT:
 			x = x_;
 			break;
-		case 1:
+		case TextAlign.CENTER:
 			x = x_ - width_ / 2.0f;
 			break;
-		case 2:
+		case TextAlign.RIGHT:
 			x = x_ - width_;
 			break;
 		default:
@@ -296,10 +296,10 @@ public class GUITexNumber
 			// This width table has to match the one in MakeNumber, or glyphs drift from the width
 			// used for alignment.
 			switch(gui_digit.imgIndex_) {
-			case 1:
+			case (uint)NUMBER_INDEX.IDX_1:
 				digit_width = digitWidth_ / 1.4f;
 				break;
-			case 10:
+			case (uint)NUMBER_INDEX.IDX_COMMA:
 				digit_width = digitWidth_ / 2.0f;
 				break;
 			default:

@@ -153,7 +153,7 @@ public class GUITopInfoDlg
 		int level = Main.I.user.GetLevel();
 		uint exp = Main.I.user.exp_;
 		// Level 150 and above counts as full and never looks up a level spec.
-		if(level >= 150) {
+		if(level >= Util.MAX_LEVEL) {
 			percent = 100;
 		} else {
 			int nextLevel = level + 1;

@@ -46,7 +46,7 @@ public class GUITutorialDlg : GUIMoveBaseDlg
 		chamSprite.PlayAnim("effect_gem_cham-anim");
 		chamSprite.scale = new Vector2(0.8f, 0.8f);
 		backSprite = GUIResMgr.LoadSprite("bg_white-box", 0, 0);
-		backSprite.Size(480, 720);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0, 0, 0, 200);
 
 		prevBtnStyle   = new GUIStyle();

@@ -87,7 +87,7 @@ public class GUIUserInfoDlg : GUIMoveBaseDlg
 		backSprite = GUIResMgr.LoadSprite("bg_white-box", 0f, 0f);
 		// A 480x720 black layer at alpha 200 drawn outside the group, so it dims the whole screen
 		// behind the card.
-		backSprite.Size(480, 720);
+		backSprite.Size(Util.WIDTH, Util.HEIGHT);
 		backSprite.color = new Color32(0, 0, 0, 200);
 		
 		closeBtnStyle = new GUIStyle();

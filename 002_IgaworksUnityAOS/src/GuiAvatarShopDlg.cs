@@ -292,7 +292,7 @@ public class GUIAvatarShopDlg : GUIMoveBaseDlg {
     avatarIconSprite = GUIResMgr.LoadSprite("icon_avatar");
     saleSignSprite = GUIResMgr.LoadSprite("img_sale", 3f, 355f);
     backSprite = GUIResMgr.LoadSprite("bg_white-box");
-    backSprite.Size(480, 720);
+    backSprite.Size(Util.WIDTH, Util.HEIGHT);
     backSprite.color = new Color32(0, 0, 0, 200);
 
     closeBtnStyle = new GUIStyle();

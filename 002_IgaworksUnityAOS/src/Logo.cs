@@ -134,15 +134,15 @@ public class Logo : MonoBehaviour
 
         // Maps a 480 by 720 design space onto Util.viewRect; for example a 960 wide view gives an
         // x scale of 2.
-        GUI.matrix = Matrix4x4.TRS(new Vector3(Util.viewRect.x, Util.viewRect.y, 0f), Quaternion.AngleAxis(0f, new Vector3(0f, 0f, 1f)), new Vector3(Util.viewRect.width / 480f, Util.viewRect.height / 720f, 1f));
+        GUI.matrix = Matrix4x4.TRS(new Vector3(Util.viewRect.x, Util.viewRect.y, 0f), Quaternion.AngleAxis(0f, new Vector3(0f, 0f, 1f)), new Vector3(Util.viewRect.width / Util.WIDTH, Util.viewRect.height / Util.HEIGHT, 1f));
 
         GUI.color = tallenixLogoColor;
-        GUI.DrawTexture(new Rect(0.0f, 0.0f, 480.0f, 720.0f), tallenixLogoTexture);
+        GUI.DrawTexture(new Rect(0.0f, 0.0f, Util.WIDTH, Util.HEIGHT), tallenixLogoTexture);
 
         // The google logo is drawn last, on top, so as it fades the tallenix logo underneath shows
         // through.
         GUI.color = googleLogoColor;
-        GUI.DrawTexture(new Rect(0.0f, 0.0f, 480.0f, 720.0f), googleLogoTexture);
+        GUI.DrawTexture(new Rect(0.0f, 0.0f, Util.WIDTH, Util.HEIGHT), googleLogoTexture);
 
         GUI.matrix = guiMatrix;
         GUI.color = guiColor;

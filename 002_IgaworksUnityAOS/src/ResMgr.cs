@@ -37,8 +37,8 @@ static public class ResMgr
  /// </summary>
  static public bool Init()
  {
-  viewWidth_ = 480;
-  viewHeight_ = 720;
+  viewWidth_ = Util.WIDTH;
+  viewHeight_ = Util.HEIGHT;
   
   float viewRatio = viewWidth_ / viewHeight_;
   nativeHeight_

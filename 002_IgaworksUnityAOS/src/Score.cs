@@ -11,7 +11,7 @@ public class Score
  /// </summary>
  public Score(float x, float y, int number = 0)
  {
-  number_ = new TexNumber(x, y, "score-digit", 2);
+  number_ = new TexNumber(x, y, "score-digit", TextAlign.RIGHT);
   number_.SetNumber(number);
   number_.EnableComma();
   

@@ -26,7 +26,7 @@ public class ScoreEffect
 
         multRatio_ = 1.0f;
 
-        number_ = new TexNumber(x, y, "link-count-digit", 1);
+        number_ = new TexNumber(x, y, "link-count-digit", TextAlign.CENTER);
         number_.SetNumber(number, true);
 
         width_ = 0;

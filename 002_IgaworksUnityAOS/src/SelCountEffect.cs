@@ -39,17 +39,17 @@ public class SelCountEffect
         switch (unitType)
         {
             case UnitType.GHOST:
-                number_ = new TexNumber(x, y, "ghost-count-digit", 0);
+                number_ = new TexNumber(x, y, "ghost-count-digit", TextAlign.LEFT);
                 number_.SetNumber(number);
 
-                unitSprite_ = ResMgr.LoadSprite("ghost-unit", x, y, 84);
+                unitSprite_ = ResMgr.LoadSprite("ghost-unit", x, y, Util.Z_LAYER_SEL_COUNT_EFFECT);
                 break;
 
             case UnitType.SECOND:
-                number_ = new TexNumber(x, y, "second-count-digit", 0);
+                number_ = new TexNumber(x, y, "second-count-digit", TextAlign.LEFT);
                 number_.SetNumber(number, true);
 
-                unitSprite_ = ResMgr.LoadSprite("second-unit", x, y, 84);
+                unitSprite_ = ResMgr.LoadSprite("second-unit", x, y, Util.Z_LAYER_SEL_COUNT_EFFECT);
                 break;
         }
         // Only the two enum values set unitSprite_ and number_; any other value leaves them null

@@ -327,8 +327,8 @@ public static class Util {
 
 	public static Rect GetGameBoardRect() {
 		// Six by six cells of 78 gives 468 by 468 starting at (6, 149), filling the 480 width with
-		// 6-pixel margins. The literal 6s duplicate the cell counts.
-		return new Rect(Util.CELL_OFFSET_X, Util.CELL_OFFSET_Y, Util.CELL_WIDTH * 6, Util.CELL_HEIGHT * 6);
+		// 6-pixel margins.
+		return new Rect(Util.CELL_OFFSET_X, Util.CELL_OFFSET_Y, Util.CELL_WIDTH * Util.CELL_X_COUNT, Util.CELL_HEIGHT * Util.CELL_Y_COUNT);
 	}
 
 	/// <summary>
@@ -399,9 +399,8 @@ public static class Util {
 
 		adder = curVal / maxVal;
 		// Scales the progress 0..1 onto a 0..90 degree cosine, so adder runs from 0 to 1 and grows
-		// slowly at first. The constant used here equals 90 only because the gem Z layer is 90;
-		// changing that layer value changes the shake curve.
-		adder = 1f - Mathf.Cos(adder * Util.Z_LAYER_GEM * Mathf.Deg2Rad);
+		// slowly at first.
+		adder = 1f - Mathf.Cos(adder * 90f * Mathf.Deg2Rad);
 		// Maps adder onto up to 540 degrees, one and a half sine cycles, so the scale wobbles
 		// above and below 1 before settling.
 		scale = angle * adder;

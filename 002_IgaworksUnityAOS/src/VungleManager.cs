@@ -92,7 +92,7 @@ public class VungleManager : MonoBehaviour
   void OnRewardCoin()
   {
     Main.I.SendCS_EARN_CASH_REQ(0, 100, 0, "Vungle Free Coin");
-    User.DailyCountData dailyCountData = (User.DailyCountData)Main.I.user.dailyCountDataArray[0];
+    User.DailyCountData dailyCountData = (User.DailyCountData)Main.I.user.dailyCountDataArray[(int)User.DailyCountType.VIDEO_ADS_FREE_COIN];
     dailyCountData.count++;
     Main.I.SendCS_UPDATE_DAILY_COUNT_REQ(dailyCountData);
   }
@@ -100,7 +100,7 @@ public class VungleManager : MonoBehaviour
   void OnRewardRoulette()
   {
     Main.I.SendCS_EARN_CASH_REQ(0, 0, 1, "Vungle Free Roulette");
-    User.DailyCountData dailyCountData = (User.DailyCountData)Main.I.user.dailyCountDataArray[1];
+    User.DailyCountData dailyCountData = (User.DailyCountData)Main.I.user.dailyCountDataArray[(int)User.DailyCountType.VIDEO_ADS_FREE_ROULETTE];
     dailyCountData.count++;
     Main.I.SendCS_UPDATE_DAILY_COUNT_REQ(dailyCountData);
   }
