@@ -292,7 +292,7 @@ public class User
 		/// The third byte is consumed and discarded, so maxCount keeps the value set at
 		/// construction.
 		/// </summary>
-		public void SetDaiilyCountData(Msg msg)
+		public void SetDailyCountData(Msg msg)
 		{
 			type = msg.GetUInt8();
 			count = msg.GetUInt8();

@@ -37,7 +37,7 @@ public static class Util {
 	public const int GEM_SCORE = 100;
 	public const int GEM_BONUS_SCORE = 50;
 	public const int LINK_MULT = 3;
-	public const int COMOB_MULT = 250;
+	public const int COMBO_MULT = 250;
 	public const int ENDING_FLAG_NORMAL = 0;
 	public const int ENDING_FLAG_FROG = 1;
 
