@@ -237,9 +237,7 @@ public static class AudioMgr {
 		for (int i = 0; i < audioSounds_.Count; i++) {
 			AudioSound sound = (AudioSound)audioSounds_ [i];
 			if (sound.audioSource_.clip != null) {
-				var clip = sound.audioSource_.clip;
-				var name = clip.name;
-				if (name.Equals("btn-click")) {
+				if (sound.audioSource_.clip.name.Equals("btn-click")) {
 					continue;
 				}
 			}

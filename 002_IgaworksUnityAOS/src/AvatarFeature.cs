@@ -106,8 +106,8 @@ public class AvatarFeature
             return (false);
 
         XmlTextReader xmlTextReader;
-        ArrayList ali1 = new ArrayList();
-        ArrayList ali2 = new ArrayList();
+        ArrayList names = new ArrayList();
+        ArrayList descriptions = new ArrayList();
 
         xmlTextReader = new XmlTextReader(new StringReader(text.text));
         // With no resolver, no external entities or DTDs are fetched while parsing.
@@ -117,16 +117,16 @@ public class AvatarFeature
         // indexes used below depend on that order.
         while (xmlTextReader.Read())
         {
-            string aa = xmlTextReader.Name;
+            string elementName = xmlTextReader.Name;
             {
-                switch (aa)
+                switch (elementName)
                 {
                     case "name":
-                        ali1.Add(xmlTextReader.ReadString());
+                        names.Add(xmlTextReader.ReadString());
                         break;
                     case "description":
                         // Literal backslash-n sequences in the resource become real line breaks.
-                        ali2.Add(xmlTextReader.ReadString().Replace("\\n", "\n"));
+                        descriptions.Add(xmlTextReader.ReadString().Replace("\\n", "\n"));
                         break;
                 }
             }
@@ -136,78 +136,76 @@ public class AvatarFeature
         // entry 16. The resource needs at least 21 names and 21 descriptions, or the list lookup
         // throws.
         featureList_.Add(C(new Feature(12, FeatureType.RESULT_BONUS_SCORE_PERCENT,
-            (string)ali1[0], (string)ali2[0], 5, 500, Feature.PriceType.COIN, Feature.ClassType.NORMAL)));
+            (string)names[0], (string)descriptions[0], 5, 500, Feature.PriceType.COIN, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(13, FeatureType.START_X5_GEM,
-            (string)ali1[1], (string)ali2[1], 3, 999, Feature.PriceType.COIN, Feature.ClassType.NORMAL)));
+            (string)names[1], (string)descriptions[1], 3, 999, Feature.PriceType.COIN, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(17, FeatureType.START_X9_GEM,
-            (string)ali1[16], (string)ali2[16], 3, 1500, Feature.PriceType.COIN, Feature.ClassType.NORMAL)));
+            (string)names[16], (string)descriptions[16], 3, 1500, Feature.PriceType.COIN, Feature.ClassType.NORMAL)));
 
 
 
         featureList_.Add(C(new Feature(1, FeatureType.RESULT_BONUS_SCORE_PERCENT,
-            (string)ali1[2], (string)ali2[2], 20, 99, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[2], (string)descriptions[2], 20, 99, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(2, FeatureType.START_BONUS_SCORE,
-            (string)ali1[3], (string)ali2[3], 500000, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[3], (string)descriptions[3], 500000, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(3, FeatureType.EXP_PERCENT,
-            (string)ali1[4], (string)ali2[4], 100, 69, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[4], (string)descriptions[4], 100, 69, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(4, FeatureType.START_X9_GEM,
-            (string)ali1[5], (string)ali2[5], 5, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[5], (string)descriptions[5], 5, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(5, FeatureType.COIN_PERCENT,
-            (string)ali1[6], (string)ali2[6], 100, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[6], (string)descriptions[6], 100, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(6, FeatureType.MULT_GEM_PERCENT,
-            (string)ali1[7], (string)ali2[7], 3, 35, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[7], (string)descriptions[7], 3, 35, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(7, FeatureType.MULT_GEM_PERCENT,
-            (string)ali1[8], (string)ali2[8], 5, 69, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[8], (string)descriptions[8], 5, 69, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(8, FeatureType.START_LINK_GEM,
-            (string)ali1[9], (string)ali2[9], 5, 69, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[9], (string)descriptions[9], 5, 69, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(9, FeatureType.PLUS_PLAY_TIME,
-            (string)ali1[10], (string)ali2[10], 10, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[10], (string)descriptions[10], 10, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(10, FeatureType.PLUS_PLAY_TIME,
-            (string)ali1[11], (string)ali2[11], 20, 99, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[11], (string)descriptions[11], 20, 99, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(11, FeatureType.START_CHAM_GEM,
-            (string)ali1[12], (string)ali2[12], 3, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
+            (string)names[12], (string)descriptions[12], 3, 50, Feature.PriceType.CANDY, Feature.ClassType.NORMAL)));
 
         featureList_.Add(C(new Feature(14, FeatureType.PLUS_BONUS_TIME,
-            (string)ali1[13], (string)ali2[13], 2, 199, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
+            (string)names[13], (string)descriptions[13], 2, 199, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
 
         featureList_.Add(C(new Feature(15, FeatureType.COMBO_BONUS_TIME,
-            (string)ali1[14], (string)ali2[14], 30, 199, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
+            (string)names[14], (string)descriptions[14], 30, 199, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
 
         featureList_.Add(C(new Feature(16, FeatureType.START_LINK_GEM,
-            (string)ali1[15], (string)ali2[15], 7, 249, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
+            (string)names[15], (string)descriptions[15], 7, 249, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
 
         featureList_.Add(C(new Feature(18, FeatureType.MULT_GEM_PERCENT,
-            (string)ali1[17], (string)ali2[17], 20, 249, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
+            (string)names[17], (string)descriptions[17], 20, 249, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
 
         featureList_.Add(C(new Feature(19, FeatureType.PLUS_PLAY_TIME,
-            (string)ali1[18], (string)ali2[18], 30, 299, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
+            (string)names[18], (string)descriptions[18], 30, 299, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
 
         featureList_.Add(C(new Feature(20, FeatureType.START_X9_GEM,
-            (string)ali1[19], (string)ali2[19], 7, 199, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
+            (string)names[19], (string)descriptions[19], 7, 199, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
 
         featureList_.Add(C(new Feature(21, FeatureType.RESULT_BONUS_SCORE_PERCENT,
-            (string)ali1[20], (string)ali2[20], 30, 299, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
+            (string)names[20], (string)descriptions[20], 30, 299, Feature.PriceType.CANDY, Feature.ClassType.RARE)));
 
         // This relies on avatar numbers running 1 to Count with no gaps. Here they are 1 to 21, so
         // every lookup finds a perk.
         numberExceptEvent = 0;
         for (int z = 0; z < featureList_.Count; z++)
         {
-            int index;
-            index = z + 1;
-            if (FindFeature(index).priceType_ != Feature.PriceType.EVENT)
+            if (FindFeature(z + 1).priceType_ != Feature.PriceType.EVENT)
                 numberExceptEvent++;
         }
 

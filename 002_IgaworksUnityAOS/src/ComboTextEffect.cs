@@ -37,8 +37,7 @@ public class ComboTextEffect
 
         // Scale is 1.0 at full life and 1.2 at the end.
         float scale = 1.0f + (1.0f - leftLifeTime_ / 1.5f) * 0.2f;
-        float scaleY = scale;
-        sprite_.scale = new Vector2(scale, scaleY);
+        sprite_.scale = new Vector2(scale, scale);
         sprite_.color = new Color(1.0f, 1.0f, 1.0f, 1.0f - leftLifeTime_ / 1.5f);
     }
 

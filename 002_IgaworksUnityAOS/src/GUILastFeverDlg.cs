@@ -193,7 +193,7 @@ public class GUILastFeverDlg : GUIMoveBaseDlg
 				SetMove (Move.CLOSE);
 			} else {
                 Main.I.guiMessageBoxDlg.Enable(true, SystemTextInfo.FindSysTextSpec(9).description,
-				           new System.Action(this.OnGoCandyShop), null);
+				           OnGoCandyShop, null);
 			}
 
 			AudioMgr.PlaySound("btn-click", false);

@@ -254,33 +254,33 @@ public class GUINumber
 		Vector2 pos = startPos;
 		// A "1" takes 1/1.4 of the slot and a comma takes half. Each glyph is drawn shifted left by
 		// half of the saved width so it stays centred on the narrower advance.
-		float interval_2 = interval * scale.x;
-		float interval_3 = 0;
+		float scaledInterval = interval * scale.x;
+		float glyphInterval = 0;
 		
 		for (int i = digits.Count - 1; i >= 0; i--)
 		{
-			var number = (uint)digits[i];
+			var imgIndex = (uint)digits[i];
 			
-			if (number == 1)
+			if (imgIndex == 1)
 			{
-				interval_3 = interval_2/1.4f;
+				glyphInterval = scaledInterval/1.4f;
 			}
-			else if (number == 10)
+			else if (imgIndex == 10)
 			{
-				interval_3 = interval_2/2.0f;
+				glyphInterval = scaledInterval/2.0f;
 			}
 			else
 			{
-				interval_3 = interval_2;
+				glyphInterval = scaledInterval;
 			}
 			
-			numberSprite.SetImgIndex(number);
-			numberSprite.pos = new Vector2(pos.x - (interval_2 - interval_3) / 2, pos.y);
+			numberSprite.SetImgIndex(imgIndex);
+			numberSprite.pos = new Vector2(pos.x - (scaledInterval - glyphInterval) / 2, pos.y);
 			numberSprite.scale = scale;
 			numberSprite.color = color;
 			numberSprite.OnGUI();
 			
-			pos.x += interval_3;
+			pos.x += glyphInterval;
 		}
 	}
 	
@@ -290,27 +290,27 @@ public class GUINumber
 	/// </summary>
 	public void Renewal()
 	{
-		float interval_2 = interval * scale.x;
+		float scaledInterval = interval * scale.x;
 		
 		totalWidth_ = 0;
 		
 		for (int i = digits.Count - 1; i >= 0; i--)
 		{
-			var number = (uint)digits[i];
+			var imgIndex = (uint)digits[i];
 			
-			if (number == 1)
+			if (imgIndex == 1)
 			{
 				// Example: with interval 30 and scale 1, "1,000" is 21.43 + 15 + 3 × 30 = 126.43
 				// px wide.
-				totalWidth_ += interval_2/1.4f;
+				totalWidth_ += scaledInterval/1.4f;
 			}
-			else if (number == 10)
+			else if (imgIndex == 10)
 			{
-				totalWidth_ += interval_2/2.0f;
+				totalWidth_ += scaledInterval/2.0f;
 			}
 			else
 			{
-				totalWidth_ += interval_2;
+				totalWidth_ += scaledInterval;
 			}
 		}
 		

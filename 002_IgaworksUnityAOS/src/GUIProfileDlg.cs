@@ -198,7 +198,7 @@ public class GUIProfileDlg : GUIMoveBaseDlg {
         recordIconSprite.SetImgIndex(0);
         recordIconSprite.Move(recordItemBGSprite.pos.x + 2, recordItemBGSprite.pos.y);
         recordIconSprite.OnGUI();
-        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec((ushort)129).description, recordNameTextStyle);
+        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec(129).description, recordNameTextStyle);
         // The grey copy is drawn 3 units lower under the outlined label to form a drop shadow.
         // Both copies must use the same string.
         GUI.Label(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 23, recordItemBGSprite.width, 40), recordData.bestScore.ToString("#,##0"), recordShadowTextStyle);
@@ -211,7 +211,7 @@ public class GUIProfileDlg : GUIMoveBaseDlg {
         recordIconSprite.SetImgIndex(1);
         recordIconSprite.Move(recordItemBGSprite.pos.x + 2, recordItemBGSprite.pos.y);
         recordIconSprite.OnGUI();
-        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec((ushort)130).description, recordNameTextStyle);
+        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec(130).description, recordNameTextStyle);
         GUI.Label(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 23, recordItemBGSprite.width, 40), recordData.maxCombo.ToString(), recordShadowTextStyle);
         Util.BoldOutlineLabel(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 20, recordItemBGSprite.width, 40), recordData.maxCombo.ToString(), Color.white, recordTextStyle);
 
@@ -221,7 +221,7 @@ public class GUIProfileDlg : GUIMoveBaseDlg {
         recordIconSprite.SetImgIndex(2);
         recordIconSprite.Move(recordItemBGSprite.pos.x + 2, recordItemBGSprite.pos.y);
         recordIconSprite.OnGUI();
-        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec((ushort)131).description, recordNameTextStyle);
+        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec(131).description, recordNameTextStyle);
         GUI.Label(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 23, recordItemBGSprite.width, 40), recordData.maxLink.ToString(), recordShadowTextStyle);
         Util.BoldOutlineLabel(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 20, recordItemBGSprite.width, 40), recordData.maxLink.ToString(),
             Color.white, recordTextStyle);
@@ -233,7 +233,7 @@ public class GUIProfileDlg : GUIMoveBaseDlg {
         recordIconSprite.SetImgIndex(3);
         recordIconSprite.Move(recordItemBGSprite.pos.x + 2, recordItemBGSprite.pos.y);
         recordIconSprite.OnGUI();
-        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec((ushort)132).description, recordNameTextStyle);
+        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec(132).description, recordNameTextStyle);
         GUI.Label(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 23, recordItemBGSprite.width, 40), recordLastTime, recordShadowTextStyle);
         Util.BoldOutlineLabel(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 20, recordItemBGSprite.width, 40), recordLastTime,
             Color.white, recordTextStyle);
@@ -250,7 +250,7 @@ public class GUIProfileDlg : GUIMoveBaseDlg {
 		recordIconSprite.SetImgIndex(6);
 		recordIconSprite.Move(recordItemBGSprite.pos.x + 2, recordItemBGSprite.pos.y);
 		recordIconSprite.OnGUI();
-		GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec((ushort)150).description, recordNameTextStyle);
+		GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec(150).description, recordNameTextStyle);
 		GUI.Label(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 23, recordItemBGSprite.width, 40), AVATAR_COUNT.ToString(), recordShadowTextStyle);
 		Util.BoldOutlineLabel(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 20, recordItemBGSprite.width, 40), AVATAR_COUNT.ToString(),
         	Color.white, recordTextStyle);
@@ -261,7 +261,7 @@ public class GUIProfileDlg : GUIMoveBaseDlg {
         recordIconSprite.SetImgIndex(4);
         recordIconSprite.Move(recordItemBGSprite.pos.x + 2, recordItemBGSprite.pos.y);
         recordIconSprite.OnGUI();
-        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec((ushort)133).description, recordNameTextStyle);
+        GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec(133).description, recordNameTextStyle);
         GUI.Label(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 23, recordItemBGSprite.width, 40), recordData.totalPlayCount.ToString("#,##0"), recordShadowTextStyle);
         Util.BoldOutlineLabel(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 20, recordItemBGSprite.width, 40), recordData.totalPlayCount.ToString("#,##0"),
             Color.white, recordTextStyle);

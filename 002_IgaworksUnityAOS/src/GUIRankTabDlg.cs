@@ -356,13 +356,13 @@ public class GUIRankTabDlg
 			float		rootY = y - listData.scrollData.scrollPosition.y;
 			if (rootY > -height && rootY < scrollRegion.height)
 			{
-				Ranker ranker2 = (Ranker)rankerList[i];
+				Ranker listRanker = (Ranker)rankerList[i];
 				// The player's own entry replaces the list entry at their rank, so their row shows
 				// their current data.
-				if (ranker2.rank_ == userRank)
+				if (listRanker.rank_ == userRank)
 					DrawRank(x, y, ranker);
 				else
-					DrawRank(x, y, ranker2);
+					DrawRank(x, y, listRanker);
 			}
 			y += height;
 		}

@@ -1586,9 +1586,8 @@ public static class GUIResMgr
 			case "wait":
 				t = FindTexture(spriteName);
 				sprite = new GUISprite(x, y, 100, 100, t, 0, 0);
-				// wait is the only effect, apart from the score effects, effect_up and the
-				// roulette results, that passes true as the last argument. That flag is shared
-				// with effect_score-normal/best and effect_up.
+				// wait is the only effect, apart from effect_score-normal/best and effect_up, that
+				// passes true as the last argument (loopReverse).
 				sprite.AddAnim("wait-anim", 0, 0, 4, 1, 4, 8, -1, true);
 				break;
 			

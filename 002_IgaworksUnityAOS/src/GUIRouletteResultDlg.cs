@@ -263,30 +263,30 @@ public class GUIRouletteResultDlg : GUIMoveBaseDlg
 	/// </summary>
 	private void EnableGUI()
 	{
-		bool s = true;
+		bool enable = true;
 		
 		if (Main.I.guiWaitDlg.enable)
 		{
-			s = false;
+			enable = false;
 		}
 		else if (Main.I.guiExitDlg.enable)
 		{
-			s = false;
+			enable = false;
 		}
 		else if (Main.I.guiFadeOut.enable)
 		{
-			s = false;
+			enable = false;
 		}
 		else if (!Main.I.IsEnableGUIDlg(this))
 		{
-			s = false;
+			enable = false;
 		}
 		else if(move != Move.OPEN_END)
 		{
-			s = false;
+			enable = false;
 		}
 		
-		enableGUI_ = s;
+		enableGUI_ = enable;
 		
 		// The top info bar buttons stay disabled for as long as this popup is drawn.
 		Main.I.guiTopInfoDlg.enableBtn = false;

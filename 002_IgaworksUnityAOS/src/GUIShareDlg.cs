@@ -57,13 +57,10 @@ public class GUIShareDlg : GUIMoveBaseDlg
 		bgSprite.height = bgSprite.texHeight * zoom;
 		bgSprite.OnGUI();
 		if (GUI.Button(new Rect(12, 14*zoom, 50, 50*zoom), string.Empty, facebookBtnStyle)) {
+			// When not logged in, a click only starts the login, and the user must tap again to
+			// share.
 			if (FacebookManager.I.isLogin) {
-				string url = string.Empty;
-				url = "https://play.google.com/store/apps/details?id=com.tallenix.larvalink";
-
-
-				// When not logged in, a click only starts the login, and the user must tap again
-				// to share.
+				string url = "https://play.google.com/store/apps/details?id=com.tallenix.larvalink";
 				FacebookManager.I.Shared("Larva Link", shareMessage," ", url,
 					"http://images.example/icon-120.png?type=w3");
 			} else {

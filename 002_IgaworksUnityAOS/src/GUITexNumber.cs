@@ -213,7 +213,7 @@ public class GUITexNumber
 			}
 			float tile_width = digitWidth_ - digit_width;
 			float correct_x = tile_width / 2.0f;
-			width_ += digit_width;;
+			width_ += digit_width;
 
 			GUIDigit gui_digit = new GUIDigit();
 			gui_digit.sprite_ = GUIResMgr.LoadSprite(spriteName_, next_x - correct_x, next_y);

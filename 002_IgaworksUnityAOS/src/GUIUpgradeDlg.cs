@@ -234,7 +234,7 @@ public class GUIUpgradeDlg
 		// settings, and the price shown is the spec price.
 		if( Main.I.settingData.item_upgrade_sale_percent > 0 ) {
 			saleSignSprite.OnGUI( true );
-			Util.BoldOutlineLabel( new Rect( saleSignSprite.pos.x + 102.0f, saleSignSprite.pos.y + 58.0f, 49.0f, 28.0f ), (string)Main.I.settingData.item_upgrade_sale_percent.ToString() + "%", Color.black, saleTextStyle, true );
+			Util.BoldOutlineLabel( new Rect( saleSignSprite.pos.x + 102.0f, saleSignSprite.pos.y + 58.0f, 49.0f, 28.0f ), Main.I.settingData.item_upgrade_sale_percent.ToString() + "%", Color.black, saleTextStyle, true );
 		}
 
 		// The escape key closes the screen the same way as the close button: the store is cleaned
@@ -416,8 +416,8 @@ public class GUIUpgradeDlg
 			case 6 :	itemData.item_time_bonus_count ++;		break;
 		}
 
-		// Exactly one of the two price arguments is non-zero, depending on the currency. The long
-		// price is narrowed to uint, so a price above uint range would wrap.
+		// Exactly one of the two price arguments is non-zero, depending on the currency. The int
+		// price is cast to uint, so a negative price would wrap.
 		if( selectItemSpec.priceType == ItemInfo.PriceType.COIN ) {
 			Main.I.SendCS_PURCHASE_ITEM_REQ( (uint)selectItemSpec.price, 0, itemData );
 		}

@@ -323,7 +323,7 @@ public class GUIUserInfoDlg : GUIMoveBaseDlg
 		
 		// maxPlayTime is in seconds. Example: 125 gives "02:05". Minutes are not capped, so 6000
 		// gives "100:00".
-		string	s = string.Format("{0:00}:{1:00}", recordData.maxPlayTime / 60, recordData.maxPlayTime % 60 );
+		string	playTimeText = string.Format("{0:00}:{1:00}", recordData.maxPlayTime / 60, recordData.maxPlayTime % 60 );
 		
 		recordItemBGSprite.Move(dx + width, dy);
 		recordItemBGSprite.OnGUI();
@@ -334,8 +334,8 @@ public class GUIUserInfoDlg : GUIMoveBaseDlg
 		
 		GUI.Label(new Rect(recordItemBGSprite.pos.x + 42, recordItemBGSprite.pos.y, 115, 20), SystemTextInfo.FindSysTextSpec(132).description, recordNameTextStyle);
 
-		GUI.Label(new Rect(recordItemBGSprite.pos.x,		recordItemBGSprite.pos.y + 23,	recordItemBGSprite.width, 40), s, recordShadowTextStyle);
-		Util.BoldOutlineLabel(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 20, recordItemBGSprite.width, 40), s, Color.white, recordTextStyle, true);
+		GUI.Label(new Rect(recordItemBGSprite.pos.x,		recordItemBGSprite.pos.y + 23,	recordItemBGSprite.width, 40), playTimeText, recordShadowTextStyle);
+		Util.BoldOutlineLabel(new Rect(recordItemBGSprite.pos.x, recordItemBGSprite.pos.y + 20, recordItemBGSprite.width, 40), playTimeText, Color.white, recordTextStyle, true);
 		
 		
 		recordItemBGSprite.Move(dx, dy += height);
@@ -411,17 +411,17 @@ public class GUIUserInfoDlg : GUIMoveBaseDlg
 	/// </summary>
 	void EnableGUI()
 	{
-		bool	flag = true;
+		bool	enableGUI = true;
 		
-		if(Main.I.guiWaitDlg.enable)			flag = false;
-		else if(Main.I.guiExitDlg.enable)		flag = false;
-		else if(Main.I.guiFadeOut.enable)		flag = false;
+		if(Main.I.guiWaitDlg.enable)			enableGUI = false;
+		else if(Main.I.guiExitDlg.enable)		enableGUI = false;
+		else if(Main.I.guiFadeOut.enable)		enableGUI = false;
 		
-		else if(!Main.I.IsEnableGUIDlg(this))	flag = false;
-		else if(move != Move.OPEN_END)			flag = false;
+		else if(!Main.I.IsEnableGUIDlg(this))	enableGUI = false;
+		else if(move != Move.OPEN_END)			enableGUI = false;
 		
 		
-		enableGUI_ = flag;
+		enableGUI_ = enableGUI;
 		
 		
 		//---------------------------------------------------------

@@ -294,17 +294,17 @@ public class GUIWebViewDlg : GUIMoveBaseDlg
 
 	void EnableGUI()
 	{
-		bool	flag = true;
+		bool	enable = true;
 		
-		if(Main.I.guiWaitDlg.enable)			flag = false;
-		else if(Main.I.guiExitDlg.enable)		flag = false;
-		else if(Main.I.guiFadeOut.enable)		flag = false;
+		if(Main.I.guiWaitDlg.enable)			enable = false;
+		else if(Main.I.guiExitDlg.enable)		enable = false;
+		else if(Main.I.guiFadeOut.enable)		enable = false;
 		
-		else if(!Main.I.IsEnableGUIDlg(this))	flag = false;
-		else if(move != Move.OPEN_END)			flag = false;
+		else if(!Main.I.IsEnableGUIDlg(this))	enable = false;
+		else if(move != Move.OPEN_END)			enable = false;
 		
 		
-		enableGUI_ = flag;
+		enableGUI_ = enable;
 	}
 	
 	//---------------------------------------------------------------------------

@@ -55,70 +55,70 @@ public class ItemInfo
         if (xmlTextReader == null)
             return (false);
 
-        ArrayList ali1 = new ArrayList();
-        ArrayList ali2 = new ArrayList();
+        ArrayList names = new ArrayList();
+        ArrayList descs = new ArrayList();
 
         while (xmlTextReader.Read())
         {
             switch (xmlTextReader.Name)
             {
                 case "name":
-                    ali1.Add(xmlTextReader.ReadString());
+                    names.Add(xmlTextReader.ReadString());
                     break;
                 case "description":
-                    ali2.Add(xmlTextReader.ReadString());
+                    descs.Add(xmlTextReader.ReadString());
                     break;
             }
         }
 
         // P: sold at settingData.item_purchase_sale_percent, U: at item_upgrade_sale_percent.
-        specList_.Add(P(new ItemSpec((string)ali1[0], (string)ali2[0], 300, PriceType.COIN)));    // 1 Watch
-        specList_.Add(U(new ItemSpec((string)ali1[1], (string)ali2[1], 1000, PriceType.COIN)));    // 2 Gem Power Lv.2
-        specList_.Add(U(new ItemSpec((string)ali1[2], (string)ali2[2], 2000, PriceType.COIN)));    // 3 Gem Power Lv.3
-        specList_.Add(U(new ItemSpec((string)ali1[3], (string)ali2[3], 3000, PriceType.COIN)));    // 4 Gem Power Lv.4
-        specList_.Add(U(new ItemSpec((string)ali1[4], (string)ali2[4], 4000, PriceType.COIN)));    // 5 Gem Power Lv.5
-        specList_.Add(U(new ItemSpec((string)ali1[5], (string)ali2[5], 5000, PriceType.COIN)));    // 6 Gem Power Lv.6
-        specList_.Add(U(new ItemSpec((string)ali1[6], (string)ali2[6], 6000, PriceType.COIN)));    // 7 Gem Power Lv.7
-        specList_.Add(U(new ItemSpec((string)ali1[7], (string)ali2[7], 7000, PriceType.COIN)));    // 8 Gem Power Lv.8
-        specList_.Add(U(new ItemSpec((string)ali1[8], (string)ali2[8], 8000, PriceType.COIN)));    // 9 Gem Power Lv.9
-        specList_.Add(P(new ItemSpec((string)ali1[9], (string)ali2[9], 500, PriceType.COIN)));    // 10 Booster
-        specList_.Add(U(new ItemSpec((string)ali1[10], (string)ali2[10], 1000, PriceType.COIN)));    // 11 Bomb Lv.2
-        specList_.Add(U(new ItemSpec((string)ali1[11], (string)ali2[11], 2000, PriceType.COIN)));    // 12 Bomb Lv.3
-        specList_.Add(U(new ItemSpec((string)ali1[12], (string)ali2[12], 4000, PriceType.COIN)));    // 13 Bomb Lv.4
-        specList_.Add(U(new ItemSpec((string)ali1[13], (string)ali2[13], 8000, PriceType.COIN)));    // 14 Bomb Lv.5
-        specList_.Add(U(new ItemSpec((string)ali1[14], (string)ali2[14], 20, PriceType.CASH)));    // 15 Cham Gem
-        specList_.Add(P(new ItemSpec((string)ali1[15], (string)ali2[15], 800, PriceType.COIN)));    // 16 EXP x2
-        specList_.Add(U(new ItemSpec((string)ali1[16], (string)ali2[16], 1000, PriceType.COIN)));    // 17 Gem Luck Lv.2
-        specList_.Add(U(new ItemSpec((string)ali1[17], (string)ali2[17], 2000, PriceType.COIN)));    // 18 Gem Luck Lv.3
-        specList_.Add(U(new ItemSpec((string)ali1[18], (string)ali2[18], 3000, PriceType.COIN)));    // 19 Gem Luck Lv.4
-        specList_.Add(U(new ItemSpec((string)ali1[19], (string)ali2[19], 4000, PriceType.COIN)));    // 20 Gem Luck Lv.5
-        specList_.Add(U(new ItemSpec((string)ali1[20], (string)ali2[20], 5000, PriceType.COIN)));    // 21 Gem Luck Lv.6
-        specList_.Add(P(new ItemSpec((string)ali1[21], (string)ali2[21], 3, PriceType.CASH)));    // 22 Hyper Frog
-        specList_.Add(P(new ItemSpec((string)ali1[22], (string)ali2[22], 400, PriceType.COIN)));    // 23 Easy Start
-        specList_.Add(P(new ItemSpec((string)ali1[23], (string)ali2[23], 2, PriceType.CASH)));    // 24 6 Gems
-        specList_.Add(P(new ItemSpec((string)ali1[24], (string)ali2[24], 3, PriceType.CASH)));    // 25 Last Fever
-        specList_.Add(U(new ItemSpec((string)ali1[25], (string)ali2[25], 500, PriceType.COIN)));    // 26 Gem Link Lv.2
-        specList_.Add(U(new ItemSpec((string)ali1[26], (string)ali2[26], 1000, PriceType.COIN)));    // 27 Gem Link Lv.3
-        specList_.Add(U(new ItemSpec((string)ali1[27], (string)ali2[27], 1500, PriceType.COIN)));    // 28 Gem Link Lv.4
-        specList_.Add(U(new ItemSpec((string)ali1[28], (string)ali2[28], 2000, PriceType.COIN)));    // 29 Gem Link Lv.5
-        specList_.Add(U(new ItemSpec((string)ali1[29], (string)ali2[29], 2500, PriceType.COIN)));    // 30 Gem Link Lv.6
-        specList_.Add(U(new ItemSpec((string)ali1[30], (string)ali2[30], 3000, PriceType.COIN)));    // 31 Gem Link Lv.7
-        specList_.Add(U(new ItemSpec((string)ali1[31], (string)ali2[31], 3500, PriceType.COIN)));    // 32 Gem Link Lv.8
-        specList_.Add(U(new ItemSpec((string)ali1[32], (string)ali2[32], 4000, PriceType.COIN)));    // 33 Gem Link Lv.9
-        specList_.Add(U(new ItemSpec((string)ali1[33], (string)ali2[33], 4500, PriceType.COIN)));    // 34 Gem Link Lv.10
-        specList_.Add(U(new ItemSpec((string)ali1[34], (string)ali2[34], 5000, PriceType.COIN)));    // 35 Gem Link Lv.11
-        specList_.Add(U(new ItemSpec((string)ali1[35], (string)ali2[35], 30, PriceType.CASH)));    // 36 Second Avatar
-        specList_.Add(P(new ItemSpec((string)ali1[36], (string)ali2[36], 10, PriceType.CASH)));    // 37 Free Avatar
-        specList_.Add(U(new ItemSpec((string)ali1[37], (string)ali2[37], 500, PriceType.COIN)));    // 38 Time Bonus Lv.2
-        specList_.Add(U(new ItemSpec((string)ali1[38], (string)ali2[38], 1000, PriceType.COIN)));    // 39 Time Bonus Lv.3
-        specList_.Add(U(new ItemSpec((string)ali1[39], (string)ali2[39], 1500, PriceType.COIN)));    // 40 Time Bonus Lv.4
-        specList_.Add(U(new ItemSpec((string)ali1[40], (string)ali2[40], 2000, PriceType.COIN)));    // 41 Time Bonus Lv.5
-        specList_.Add(U(new ItemSpec((string)ali1[41], (string)ali2[41], 2500, PriceType.COIN)));    // 42 Time Bonus Lv.6
-        specList_.Add(U(new ItemSpec((string)ali1[42], (string)ali2[42], 3000, PriceType.COIN)));    // 43 Time Bonus Lv.7
-        specList_.Add(U(new ItemSpec((string)ali1[43], (string)ali2[43], 3500, PriceType.COIN)));    // 44 Time Bonus Lv.8
-        specList_.Add(U(new ItemSpec((string)ali1[44], (string)ali2[44], 4000, PriceType.COIN)));    // 45 Time Bonus Lv.9
-        specList_.Add(U(new ItemSpec((string)ali1[45], (string)ali2[45], 4500, PriceType.COIN)));    // 46 Time Bonus Lv.10
-        specList_.Add(U(new ItemSpec((string)ali1[46], (string)ali2[46], 5000, PriceType.COIN)));    // 47 Time Bonus Lv.11
+        specList_.Add(P(new ItemSpec((string)names[0], (string)descs[0], 300, PriceType.COIN)));    // 1 Watch
+        specList_.Add(U(new ItemSpec((string)names[1], (string)descs[1], 1000, PriceType.COIN)));    // 2 Gem Power Lv.2
+        specList_.Add(U(new ItemSpec((string)names[2], (string)descs[2], 2000, PriceType.COIN)));    // 3 Gem Power Lv.3
+        specList_.Add(U(new ItemSpec((string)names[3], (string)descs[3], 3000, PriceType.COIN)));    // 4 Gem Power Lv.4
+        specList_.Add(U(new ItemSpec((string)names[4], (string)descs[4], 4000, PriceType.COIN)));    // 5 Gem Power Lv.5
+        specList_.Add(U(new ItemSpec((string)names[5], (string)descs[5], 5000, PriceType.COIN)));    // 6 Gem Power Lv.6
+        specList_.Add(U(new ItemSpec((string)names[6], (string)descs[6], 6000, PriceType.COIN)));    // 7 Gem Power Lv.7
+        specList_.Add(U(new ItemSpec((string)names[7], (string)descs[7], 7000, PriceType.COIN)));    // 8 Gem Power Lv.8
+        specList_.Add(U(new ItemSpec((string)names[8], (string)descs[8], 8000, PriceType.COIN)));    // 9 Gem Power Lv.9
+        specList_.Add(P(new ItemSpec((string)names[9], (string)descs[9], 500, PriceType.COIN)));    // 10 Booster
+        specList_.Add(U(new ItemSpec((string)names[10], (string)descs[10], 1000, PriceType.COIN)));    // 11 Bomb Lv.2
+        specList_.Add(U(new ItemSpec((string)names[11], (string)descs[11], 2000, PriceType.COIN)));    // 12 Bomb Lv.3
+        specList_.Add(U(new ItemSpec((string)names[12], (string)descs[12], 4000, PriceType.COIN)));    // 13 Bomb Lv.4
+        specList_.Add(U(new ItemSpec((string)names[13], (string)descs[13], 8000, PriceType.COIN)));    // 14 Bomb Lv.5
+        specList_.Add(U(new ItemSpec((string)names[14], (string)descs[14], 20, PriceType.CASH)));    // 15 Cham Gem
+        specList_.Add(P(new ItemSpec((string)names[15], (string)descs[15], 800, PriceType.COIN)));    // 16 EXP x2
+        specList_.Add(U(new ItemSpec((string)names[16], (string)descs[16], 1000, PriceType.COIN)));    // 17 Gem Luck Lv.2
+        specList_.Add(U(new ItemSpec((string)names[17], (string)descs[17], 2000, PriceType.COIN)));    // 18 Gem Luck Lv.3
+        specList_.Add(U(new ItemSpec((string)names[18], (string)descs[18], 3000, PriceType.COIN)));    // 19 Gem Luck Lv.4
+        specList_.Add(U(new ItemSpec((string)names[19], (string)descs[19], 4000, PriceType.COIN)));    // 20 Gem Luck Lv.5
+        specList_.Add(U(new ItemSpec((string)names[20], (string)descs[20], 5000, PriceType.COIN)));    // 21 Gem Luck Lv.6
+        specList_.Add(P(new ItemSpec((string)names[21], (string)descs[21], 3, PriceType.CASH)));    // 22 Hyper Frog
+        specList_.Add(P(new ItemSpec((string)names[22], (string)descs[22], 400, PriceType.COIN)));    // 23 Easy Start
+        specList_.Add(P(new ItemSpec((string)names[23], (string)descs[23], 2, PriceType.CASH)));    // 24 6 Gems
+        specList_.Add(P(new ItemSpec((string)names[24], (string)descs[24], 3, PriceType.CASH)));    // 25 Last Fever
+        specList_.Add(U(new ItemSpec((string)names[25], (string)descs[25], 500, PriceType.COIN)));    // 26 Gem Link Lv.2
+        specList_.Add(U(new ItemSpec((string)names[26], (string)descs[26], 1000, PriceType.COIN)));    // 27 Gem Link Lv.3
+        specList_.Add(U(new ItemSpec((string)names[27], (string)descs[27], 1500, PriceType.COIN)));    // 28 Gem Link Lv.4
+        specList_.Add(U(new ItemSpec((string)names[28], (string)descs[28], 2000, PriceType.COIN)));    // 29 Gem Link Lv.5
+        specList_.Add(U(new ItemSpec((string)names[29], (string)descs[29], 2500, PriceType.COIN)));    // 30 Gem Link Lv.6
+        specList_.Add(U(new ItemSpec((string)names[30], (string)descs[30], 3000, PriceType.COIN)));    // 31 Gem Link Lv.7
+        specList_.Add(U(new ItemSpec((string)names[31], (string)descs[31], 3500, PriceType.COIN)));    // 32 Gem Link Lv.8
+        specList_.Add(U(new ItemSpec((string)names[32], (string)descs[32], 4000, PriceType.COIN)));    // 33 Gem Link Lv.9
+        specList_.Add(U(new ItemSpec((string)names[33], (string)descs[33], 4500, PriceType.COIN)));    // 34 Gem Link Lv.10
+        specList_.Add(U(new ItemSpec((string)names[34], (string)descs[34], 5000, PriceType.COIN)));    // 35 Gem Link Lv.11
+        specList_.Add(U(new ItemSpec((string)names[35], (string)descs[35], 30, PriceType.CASH)));    // 36 Second Avatar
+        specList_.Add(P(new ItemSpec((string)names[36], (string)descs[36], 10, PriceType.CASH)));    // 37 Free Avatar
+        specList_.Add(U(new ItemSpec((string)names[37], (string)descs[37], 500, PriceType.COIN)));    // 38 Time Bonus Lv.2
+        specList_.Add(U(new ItemSpec((string)names[38], (string)descs[38], 1000, PriceType.COIN)));    // 39 Time Bonus Lv.3
+        specList_.Add(U(new ItemSpec((string)names[39], (string)descs[39], 1500, PriceType.COIN)));    // 40 Time Bonus Lv.4
+        specList_.Add(U(new ItemSpec((string)names[40], (string)descs[40], 2000, PriceType.COIN)));    // 41 Time Bonus Lv.5
+        specList_.Add(U(new ItemSpec((string)names[41], (string)descs[41], 2500, PriceType.COIN)));    // 42 Time Bonus Lv.6
+        specList_.Add(U(new ItemSpec((string)names[42], (string)descs[42], 3000, PriceType.COIN)));    // 43 Time Bonus Lv.7
+        specList_.Add(U(new ItemSpec((string)names[43], (string)descs[43], 3500, PriceType.COIN)));    // 44 Time Bonus Lv.8
+        specList_.Add(U(new ItemSpec((string)names[44], (string)descs[44], 4000, PriceType.COIN)));    // 45 Time Bonus Lv.9
+        specList_.Add(U(new ItemSpec((string)names[45], (string)descs[45], 4500, PriceType.COIN)));    // 46 Time Bonus Lv.10
+        specList_.Add(U(new ItemSpec((string)names[46], (string)descs[46], 5000, PriceType.COIN)));    // 47 Time Bonus Lv.11
 
         return (true);
     }

@@ -115,7 +115,7 @@ public class Openning
     }
 
     /// <summary>
-    /// Update_s the start.
+    /// Runs one step of the loading state.
     /// </summary>
     void Update_Loading()
     {

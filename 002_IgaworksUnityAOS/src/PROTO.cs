@@ -12,7 +12,7 @@ public static class PROTO
     /// </summary>
     public const int RANKSVR_PROTOCOL_VERSION = 35;
     /// <summary>
-    /// Sent after the version in CS_GET_SVR_INFO_REQ; no other value is known, so it is 0.
+    /// Sent after the version in CS_GET_SVR_INFO_REQ.
     /// </summary>
     public const int PRNC_ID = 0;
     /// <summary>

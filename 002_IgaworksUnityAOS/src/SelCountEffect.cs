@@ -106,8 +106,7 @@ public class SelCountEffect
         }
 
         // Scale starts at 1 + 1.5 = 2.5 and drops linearly to 1 at the end of the 0.1 s.
-        float tmp = leftLifeTime_ / 0.1f * multRatio_;
-        SetScale(tmp+1);
+        SetScale(leftLifeTime_ / 0.1f * multRatio_ + 1);
     }
 
     public void UpdateState1()

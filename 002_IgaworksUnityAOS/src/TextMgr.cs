@@ -19,12 +19,12 @@ public static class TextMgr
     public static GUIText NewText(string text, int x, int y, Color color, string fontName)
     {
         GameObject go = new GameObject("TextObject");
-        GUIText ss = go.AddComponent<GUIText>();
-        ss.font = FindFont(fontName);
-        ss.material.color = color;
-        ss.transform.position = ResMgr.LeftTopCoordToGUI(x, y);
-        ss.text = text;
-        return ss;
+        GUIText guiText = go.AddComponent<GUIText>();
+        guiText.font = FindFont(fontName);
+        guiText.material.color = color;
+        guiText.transform.position = ResMgr.LeftTopCoordToGUI(x, y);
+        guiText.text = text;
+        return guiText;
     }
     
     public static void ReleaseText(GUIText text)

@@ -13,12 +13,12 @@ public static class XmlTable
     /// </summary>
     public static XmlTextReader Open(string name, string countryCode)
     {
-        TextAsset text = (TextAsset)Resources.Load(countryCode != "kr" ? "Xml/" + name + "-eng" : "Xml/" + name);
+        TextAsset textAsset = (TextAsset)Resources.Load(countryCode != "kr" ? "Xml/" + name + "-eng" : "Xml/" + name);
 
-        if (text == null)
+        if (textAsset == null)
             return (null);
 
-        XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(text.text));
+        XmlTextReader xmlTextReader = new XmlTextReader(new StringReader(textAsset.text));
         xmlTextReader.XmlResolver = null;
         return (xmlTextReader);
     }
